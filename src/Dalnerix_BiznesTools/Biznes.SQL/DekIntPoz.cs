@@ -1,0 +1,9 @@
+using System.Data.SqlClient;
+using ZenriBex;
+
+namespace SytaVo.SQL
+{
+    internal class DekIntPoz
+    {
+    }
+}
