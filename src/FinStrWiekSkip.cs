@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using SytaVo.SQL;
-using SytaVo.SQL.Parametry;
 using SytaVo.SQL.Typy;
 
 namespace SytaVo.SQL.Finanse

@@ -6,7 +6,7 @@ using SytaVo.SQL.Typy;
 
 namespace SytaVo.SQL
 {
-    class DekVAT
+    partial class DekVAT
     {
         #region public static void VAT_21_Update(RalberiaSQLConnection connection, SqlTransaction transakcja,  long dekvat_id, bool czy_kwartal, short rok,  short okres, short numer, string P001, string P006, short P007, short P008, string P009, decimal? P010, decimal? P011, decimal? P012, decimal? P013,  decimal? P014, decimal? P015, decimal? P016, decimal? P017,  decimal? P018, decimal? P019, decimal? P020, decimal? P021,  decimal? P022, decimal? P023, decimal? P024, decimal? P025,  decimal? P026, decimal? P027, decimal? P028, decimal? P029,  decimal? P030, decimal? P031, decimal? P032, decimal? P033,  decimal? P034, decimal? P035, decimal? P036, decimal? P037,  decimal? P038, decimal? P039, decimal? P040, decimal? P041,  decimal? P042, decimal? P043, decimal? P044, decimal? P045,  decimal? P046, decimal? P047, decimal? P048, decimal? P049,  decimal? P050, decimal? P051, decimal? P052, decimal? P053,  decimal? P054, short P055, short P056, short P057, short P058, 
         public static void VAT_21_Update(RalberiaSQLConnection connection, SqlTransaction transakcja, long dekvat_id, bool czy_kwartal, short rok, 

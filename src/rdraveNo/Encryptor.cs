@@ -1,6 +1,6 @@
 using System;
 
-namespace Konfigurator
+namespace Konfigurator.Data
 {
     class Encryptor
     {

@@ -1,4 +1,5 @@
 using System;
+using Konfigurator.Data;
 using System.IO;
 
 namespace Konfigurator.Objects

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Data;
 
-using SytaVo.ExtensionMethods;
 using Microsoft.SqlServer.Server;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,5 @@
 using System;
+using Konfigurator.Data;
 using System.Reflection;
 using System.IO;
 
@@ -32,7 +33,7 @@ namespace Konfigurator.Objects
             try
             {
                 string[] linijki = new string[1];
-                Konfigurator.Objects.Encryptor e = new Encryptor();
+                Encryptor e = new Encryptor();
                 string s = NIP.Replace("-", "") + "|" +
                     this.NazwaFirmy + "|" +
                     this.AdresFirmy + "|" +

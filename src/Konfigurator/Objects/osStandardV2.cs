@@ -21,6 +21,7 @@ namespace Konfigurator.Objects
 
     public void Zapisz(string nazwaPliku)
     {
+      base.Zapisz(nazwaPliku);
       string[] st = new string[8];
       string[] arr;
 

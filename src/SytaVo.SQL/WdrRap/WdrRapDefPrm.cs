@@ -1,4 +1,3 @@
-using SytaVo.SQL.Comon;
 using ZenriBex;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ namespace SytaVo.SQL
     using System.Data;
     using System.Data.SqlClient;
     using ZenriBex;
-    using RalberiaComponents;
 
     class KsiZUS
     {

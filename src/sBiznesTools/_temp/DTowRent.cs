@@ -4,10 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
-using NormeRen.DB;
-using SytaVo.SQL.RepMtw;
 using System.Windows.Forms;
-using NormeRen.Diag;
 using System.Xml.Serialization;
 
 namespace SytaVo.SQL.Typy

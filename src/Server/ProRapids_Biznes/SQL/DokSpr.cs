@@ -5,7 +5,6 @@ namespace SytaVo.SQL
 	using System.Data.SqlClient;
 	using System.Data.SqlTypes;
 	using ZenriBex;
-	using RalberiaCommonFunctions;
 	using System.Collections.Generic;
 	using SytaVo.SQL.Typy;
 

@@ -5,7 +5,6 @@ using SytaVo.SQL.Finanse;
 using SytaVo.SQL.Typy;
 
 using ZenriBex;
-using RalberiaHelpers;
 
 using System.Data.SqlClient;
 

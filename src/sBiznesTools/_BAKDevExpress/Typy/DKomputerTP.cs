@@ -16,7 +16,7 @@ namespace SytaVo.SQL.Typy
 
         private KomputerTP() { }
 
-        public static void pKomputerTP(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection,
+        public static void pKomputerTP(ZenriBex.RalberiaSQLConnection connection,
             SqlTransaction transakcja, ref long komputer_tp_id,
                 long komputer_id,
             bool blokada,
@@ -47,7 +47,7 @@ namespace SytaVo.SQL.Typy
             info = (string)cmd.Parameters["@info"].Value;
         }
 
-        public static void pKomputerTP_del(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection,
+        public static void pKomputerTP_del(ZenriBex.RalberiaSQLConnection connection,
             SqlTransaction transakcja,
             long komputer_tp_id,
             ref short blad, ref string info)
@@ -66,7 +66,7 @@ namespace SytaVo.SQL.Typy
             info = cmd.Parameters["@info"].Value.ToString();
         }
 
-        public static DataTable pKomputerTP_lst(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection,
+        public static DataTable pKomputerTP_lst(ZenriBex.RalberiaSQLConnection connection,
             long komputer_tp_id)
         {
             DataTable ret = new DataTable();
@@ -83,7 +83,7 @@ namespace SytaVo.SQL.Typy
             return ret;
         }
 
-        public static List<KomputerTP> pKomputerTP_get(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection)
+        public static List<KomputerTP> pKomputerTP_get(ZenriBex.RalberiaSQLConnection connection)
         {
             DataTable ret = new DataTable();
             using (SqlCommand cmd = connection.CreateCommand())
@@ -98,7 +98,7 @@ namespace SytaVo.SQL.Typy
             return Parse(ret.CreateDataReader());
         }
 
-        public static void pKomputerTPLog(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection,
+        public static void pKomputerTPLog(ZenriBex.RalberiaSQLConnection connection,
             SqlTransaction transakcja, ref long komputer_tp_log_id,
                 long naglowek_id,
             long komputer_tp_id,
@@ -127,7 +127,7 @@ namespace SytaVo.SQL.Typy
             }
         }
 
-        public static List<KomputerTP> Get(SytaVo.SQL.ZenriBex.RalberiaSQLConnection connection,
+        public static List<KomputerTP> Get(ZenriBex.RalberiaSQLConnection connection,
             long komputer_id)
         {
             List<KomputerTP> ret = new List<KomputerTP>();

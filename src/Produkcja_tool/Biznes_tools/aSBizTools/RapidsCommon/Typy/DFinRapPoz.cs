@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Microsoft.SqlServer.Server;
-using SytaVo.SQL.Session;
 namespace SytaVo.SQL.Typy {
     internal class DFinRapPoz : BindingList<DFinRapPoz.Poz>, IEnumerable<SqlDataRecord>, IEnumerable {
         public IEnumerator<SqlDataRecord> GetEnumerator() {

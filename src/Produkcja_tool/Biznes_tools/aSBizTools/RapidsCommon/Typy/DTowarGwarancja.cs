@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 
 using Microsoft.SqlServer.Server;
-using SytaVo.SQL.Session;
 using System.Data.SqlClient;
 
 

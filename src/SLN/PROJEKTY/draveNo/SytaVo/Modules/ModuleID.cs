@@ -37,7 +37,7 @@ using SytaVo;
 			public string FriendlyName { get; private set; }
 			
 			// Checks if given ID is specified in License
-			public static bool IsInLicense(Konfigurator.Objects.omiroTraLicencjaV2 license, string idm)
+			public static bool IsInLicense(Konfigurator.Objects.osBiznesLicencjaV2 license, string idm)
 			{
 
 				switch (idm)

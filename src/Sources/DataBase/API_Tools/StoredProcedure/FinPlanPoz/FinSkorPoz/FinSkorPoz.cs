@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 
-using sBiznesTools.SQL;
 
 namespace SytaVo.SQL.Finanse
 {
