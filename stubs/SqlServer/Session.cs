@@ -41,9 +41,7 @@ namespace SqlServerStandIn
                 for (byte[] message; (message = Tds.ReadMessage(stream, out byte type)) != null;)
                     Tds.WriteMessage(stream, Reply(type, message), Spid);
             }
-            catch (IOException) { }
-            catch (ObjectDisposedException) { }
-            catch (InvalidOperationException) { }
+            catch (Exception) { } // a client that has gone or breaks the protocol is disconnected
             finally
             {
                 lock (Store.Sync)
