@@ -86,8 +86,7 @@ namespace SqlServerStandIn
 
         Statement Statement()
         {
-            statementStart = Peek.Start;
-            int start = statementStart;
+            int start = statementStart = Peek.Start;
             Statement s = ParseStatement();
             bool atBoundary = Peek.Kind == Kind.End || Is(";") || (Peek.Kind == Kind.Word && !Peek.Quoted && Starters.Contains(Peek.Value));
             if (!atBoundary) throw NotSupported(start);
