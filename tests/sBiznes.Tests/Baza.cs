@@ -24,8 +24,11 @@ namespace sBiznes.Tests
         public static RalberiaSQLConnection Polacz() => Polacz("test_" + Guid.NewGuid().ToString("N"));
 
         /// <summary>Połączenie z bazą o tej nazwie (kolejne połączenia z tą samą nazwą widzą te same dane).</summary>
-        public static RalberiaSQLConnection Polacz(string baza) => new RalberiaSQLConnection(
-            $"Data Source={Serwer},{serwer.Value.Port};Initial Catalog={baza};User ID=sa;Password=test;Pooling=false;Connect Timeout=5;Application Name=sBiznes");
+        public static RalberiaSQLConnection Polacz(string baza) => new RalberiaSQLConnection(Polaczenie(baza));
+
+        /// <summary>Parametry połączenia z bazą o tej nazwie (aktualizator łączy się zwykłym SqlConnection).</summary>
+        public static string Polaczenie(string baza) =>
+            $"Data Source={Serwer},{serwer.Value.Port};Initial Catalog={baza};User ID=sa;Password=test;Pooling=false;Connect Timeout=5;Application Name=sBiznes";
 
         /// <summary>Wykonuje tekst SQL, np. CREATE TABLE i INSERT wierszy, które ma prawdziwa baza sBiznesu.</summary>
         public static void Wykonaj(RalberiaSQLConnection polaczenie, string sql)
