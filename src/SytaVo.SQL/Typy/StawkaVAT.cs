@@ -73,6 +73,7 @@ namespace SytaVo.SQL.Typy
 				}
 				using (System.Data.IDataReader reader = tablica.CreateDataReader())
 				{
+					_lista.Clear();
 					foreach (StawkaVAT st in StawkaVAT.Parse(reader))
 					{
 						_lista.Add(st.Vat_id, st);
