@@ -18,6 +18,7 @@ namespace ZenriBex
         public TreeGridView()
         {
             AutoGenerateColumns = false;
+            AllowUserToAddRows = false;
         }
 
         public TreeGridNodeCollection Nodes
