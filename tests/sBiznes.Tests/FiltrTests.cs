@@ -101,6 +101,9 @@ namespace sBiznes.Tests
                 Assert.Equal("Rok < 5", Wpisz(rok, "<5"));
                 Assert.Equal("Rok = 7", Wpisz(rok, "=7"));
                 Assert.Equal("Rok = 12", Wpisz(rok, "12"));
+                RalberiaGridFiltr ustawiony = Filtr(forma, "Rok", Typ.wartoscInt);
+                ustawiony.Text = "9";
+                Assert.Equal("Rok = 9", ustawiony.Filter);
 
                 Assert.Equal("Kwota > 12.35", Wpisz(kwota, ">12,348"));
                 Assert.Equal(">12,35", Pole(kwota).Text);

@@ -1304,7 +1304,7 @@ namespace ZenriBex
                 else
                 {
                     String _wartosc = daneText;
-                    setFilter(_dataColumn + " = " + box1.Text.ToString());
+                    setFilter(_dataColumn + " = " + _wartosc);
                     try
                     {
                         
