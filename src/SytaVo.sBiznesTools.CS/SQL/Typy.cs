@@ -426,7 +426,7 @@ namespace SytaVo.SQL
 
 		switch (columnName)
 		{
-			case "import_id": ordinal_import_id = (int)r[1];  break;
+			case "rcpimp_id": ordinal_import_id = (int)r[1];  break;
 			case "firma": ordinal_firma = (int)r[1];  break;
 			case "pracownik_id": ordinal_pracownik_id = (int)r[1];  break;
 			case "identyfikator": ordinal_identyfikator = (int)r[1];  break;
