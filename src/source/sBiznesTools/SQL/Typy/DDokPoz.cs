@@ -1247,6 +1247,7 @@ namespace SytaVo.SQL.Typy
 					_cena = _cena,
 					_cenab = _cenab,
 					_cenan = _cenan,
+					_cenbaz = _cenbaz,
 					_czy_cena_brutto = _czy_cena_brutto,
 					_dokNag_id = _dokNag_id,
 					_dokPoz_id = _dokPoz_id,
