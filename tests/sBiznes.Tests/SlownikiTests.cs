@@ -80,22 +80,25 @@ INSERT INTO dbo.Okres (aktywny, rok, kwartal, msc, nazwa, okres_od, okres_do) VA
     }
 
     /// <summary>
-    /// Job 8: słowniki trzymane w statycznych polach procesu (StawkiVAT, Jm). Tylko ta klasa ich dotyka, więc jej
-    /// testy nie biegną równolegle z innymi, które by je wczytały; "przed Load" jest sprawdzane na początku testu.
+    /// Job 8: słowniki trzymane w statycznych polach procesu (StawkiVAT, Jm). Wszystkie klasy testów, które ich dotykają,
+    /// są w kolekcji "Slowniki w pamieci", więc nie biegną równolegle; żaden test nie zależy od tego, co wczytał poprzedni.
     /// </summary>
+    [Collection("Slowniki w pamieci")]
     public class SlownikiWPamieciTests
     {
         [Fact]
-        public void StawkiVAT_PrzedLoadBrakStawek_PoLoadStawkiZTabeliVat()
+        public void StawkiVAT_BezStawekWTabeliBrakStawek_PoLoadStawkiZTabeliVat()
         {
-            // Przed Load nie ma żadnej stawki. (Wyjątek "Stawki VAT nie zainicjowane" nie pada nigdy: lista nie bywa null.)
-            Assert.Null(StawkiVAT.Get(1));
-            Assert.Null(StawkiVAT.DefaultStawkaEksport);
-
             using (var baza = Baza.Polacz())
             {
-                Baza.Wykonaj(baza, @"CREATE TABLE dbo.Vat (vat_id bigint NOT NULL, kod varchar(5) NOT NULL, nazwa varchar(50) NOT NULL, procent smallint NOT NULL, kod_df varchar(5) NOT NULL, konto varchar(20) NOT NULL)
-INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (1, '23', 'Stawka 23%', 23, 'A', '221-1')
+                // Bez stawek w tabeli Vat nie ma żadnej stawki (Load czyści to, co wczytał wcześniej inny test).
+                // (Wyjątek "Stawki VAT nie zainicjowane" nie pada nigdy: lista nie bywa null.)
+                Baza.Wykonaj(baza, "CREATE TABLE dbo.Vat (vat_id bigint NOT NULL, kod varchar(5) NOT NULL, nazwa varchar(50) NOT NULL, procent smallint NOT NULL, kod_df varchar(5) NOT NULL, konto varchar(20) NOT NULL)");
+                StawkiVAT.Load(baza);
+                Assert.Null(StawkiVAT.Get(1));
+                Assert.Null(StawkiVAT.DefaultStawkaEksport);
+
+                Baza.Wykonaj(baza, @"INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (1, '23', 'Stawka 23%', 23, 'A', '221-1')
 INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0', 'Eksport 0%', 0, 'C', '221-4')");
                 StawkiVAT.Load(baza);
             }
