@@ -303,5 +303,30 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             Assert.Equal(new object[] { 0L, 2L, 1L, 100m, 23m, 123m, true, 0m, "ręcznie" }, Dokumenty.Rekordy(sumy)[0].Values);
             Assert.Equal(new object[] { 0L, 2L, 1L, 123m, new DateTime(2024, 3, 1), "", 6L }, Dokumenty.Rekordy(plat)[0].Values);
         }
+
+        [Fact]
+        public void TypyPozycjiInnychDokumentow_RekordyWKolejnosciKolumn_DataKopiiIIdSerweraPoSwojemu()
+        {
+            Dokumenty.WczytajStawki();
+            var zakup = Dokumenty.Rekordy(new DDokZakPoz { Dokumenty.Pozycja(new DDokZakPoz.Poz { Opis_id = 3, Vat_wsp = 50, Czy_brutto = true, Konto = "401" }) })[0];
+            Assert.Equal("dokpoz_id_nad,dokpoz_id,doknag_id,nrpoz,partia_id,towar_id,towar,ilosc,jm_id,cena,rabat,cenan,cenab,vat_id,vat_prc,netto,vat,brutto,opis_id,opis,cecha,cechad,"
+                + "magazyn_id,typ_id,typ_rej_id,typ_ksi_id,typ_vat_id,czy_brutto,typ_vat_poz_id,vat_wsp_pre,vat_wsp,vat_nie,koszty_wsp,konto,dane", string.Join(",", zakup.Keys));
+            Assert.Equal(new object[] { 52.41m, 4.19m, 56.60m, 3L, DBNull.Value, true, (short)50, "401" },
+                new[] { "netto", "vat", "brutto", "opis_id", "cechad", "czy_brutto", "vat_wsp", "konto" }.Select(k => zakup[k]));
+
+            var kopie = Dokumenty.Rekordy(new DDokKopPoz { new DDokKopPoz.Poz { Towar = "A", Ilosc = 1 }, new DDokKopPoz.Poz { Data = new DateTime(2024, 7, 1) } });
+            Assert.Equal("dokpoz_id_nad,dokpoz_id,doknag_id,nrpoz,towar_id,towar,data,ilosc,jm_id,opis", string.Join(",", kopie[0].Keys));
+            Assert.Equal(new object[] { new DateTime(2000, 1, 1), new DateTime(2024, 7, 1) }, kopie.Select(r => r["data"]));
+
+            var sprzedaz = Dokumenty.Rekordy(new DTransDokSpr { new DTransDokSpr.Poz { Pozycja_id = 9, Towar_id = 7, Towar = "Kawa", Cena = 10m, Rabat_kw_pd = 1m, Ilosc = 2, Brutto = 18m } })[0];
+            Assert.Equal("pozycja_id,trans_zam_poz_id,towar_id,towar,cenap,cenac,cena,rabat,rabat_kw_pd,rabat_kw_do,cenab,ilosc,brutto", string.Join(",", sprzedaz.Keys));
+            Assert.Equal(new object[] { DBNull.Value, 7L, 1m, 18m }, new[] { "pozycja_id", "towar_id", "rabat_kw_pd", "brutto" }.Select(k => sprzedaz[k]));
+
+            Assert.Equal(new object[] { 0L, 3L, "Napoje", 25m, 0.1m, (short)1, true, false, true },
+                Dokumenty.Rekordy(new DCennikPoz { new DCennikPoz.Poz { Rodzaj_id = 3, Nazwa = "Napoje", Marza = 25m, Zaokr = 0.1m, Zaokr_typ = 1, Czy_brutto = true, Czy_towar = true } })[0].Values);
+            Assert.Equal(new object[] { 2L, 1, "24 miesiące" }, Dokumenty.Rekordy(new DTowarGwarancja { new DTowarGwarancja.Poz { Gwarancja_id = 2, Numer = 1, Tekst = "24 miesiące" } })[0].Values);
+            Assert.Equal(new object[] { 0L, 5L, true, 8L, 2m, 3.5m },
+                Dokumenty.Rekordy(new DTransItemSkl { new DTransItemSkl.Poz { Trans_item_id = 5, Czy_komplet = true, Skladnik_id = 8, Ilosc = 2, Cena = 3.5m } })[0].Values);
+        }
     }
 }
