@@ -96,6 +96,7 @@ namespace SytaVo.SQL
                     reader.Read();
                     reader.Close();
                 }
+                partia_mskl_id = (long)sc.Parameters["@partia_mskl_id"].Value;
                 blad = (short)sc.Parameters["@blad"].Value;
                 info = (string)sc.Parameters["@info"].Value;
             }
