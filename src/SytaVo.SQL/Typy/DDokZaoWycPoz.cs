@@ -212,7 +212,7 @@ namespace SytaVo.SQL.Typy
 						case "zaowyc_poz_id":
 							ord_zaowyc_poz_id = (int)schemaRow[1];
 							break;
-						case "czaowyc_id":
+						case "zaowyc_id":
 							ord_zaowyc_id = (int)schemaRow[1];
 							break;
 						case "zaowyc_poz_id_nad":
