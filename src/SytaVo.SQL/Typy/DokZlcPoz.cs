@@ -331,7 +331,7 @@ namespace SytaVo.SQL.Typy
                         case "zaowyc_poz_id":
                             zaowyc_poz_id_index = (int)dr[1];
                             break;
-                        case "zao_id":
+                        case "zaowyc_id":
                             zaowyc_id_index = (int)dr[1];
                             break;
                         case "dokzad_poz_id":
