@@ -145,7 +145,7 @@ namespace SytaVo.SQL.Typy
             public bool AutoCalculate { get; set; }
             protected long _jm_id;
             public long Jm_id { get { return _jm_id; } set { _jm_id = value; OnPropertyChanged("Jm_id"); } }
-            protected string _jm;
+            protected string _jm = "";
             public string Jm { get { return _jm; } set { _jm = value; OnPropertyChanged("Jm"); } }
             protected DateTime? _data_dos;
             public DateTime? Data_dos { get { return _data_dos; } set { _data_dos = value; OnPropertyChanged("Data_dos"); } }
