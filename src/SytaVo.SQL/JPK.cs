@@ -5,7 +5,7 @@ namespace SytaVo.SQL
     using System.Data;
     using System.Data.SqlClient;
 
-	internal class JPK
+	public class JPK
 	{
 		public static void pJPK(RalberiaSQLConnection connection, SqlTransaction transakcja, ref Int64 jpk_id, String rodzaj, Int16 typ, Int16 wersja, String wersja_schemy, DateTime data_od, DateTime data_do, Byte[] dane, Boolean czy_tryb_real, Boolean czy_korekta, Boolean czy_import, Boolean czy_blad, String checkinfo, String usr_ins, Typy.DDane dJPK, ref Int16 blad, ref String info)
 		{

@@ -5,7 +5,7 @@ using System.Data;
 
 namespace SytaVo.SQL.Typy
 {
-    internal class DJpkVAT : BindingList<DJpkVAT.Poz>, IEnumerable<Microsoft.SqlServer.Server.SqlDataRecord>
+    public class DJpkVAT : BindingList<DJpkVAT.Poz>, IEnumerable<Microsoft.SqlServer.Server.SqlDataRecord>
     {
         IEnumerator<Microsoft.SqlServer.Server.SqlDataRecord> IEnumerable<Microsoft.SqlServer.Server.SqlDataRecord>.GetEnumerator()
         {

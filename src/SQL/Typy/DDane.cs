@@ -8,7 +8,7 @@ using System.Data;
 
 namespace SytaVo.SQL.Typy
 {
-    class DDane : BindingList<DDane.Poz>, IEnumerable<SqlDataRecord>, IEnumerable<DDane.Poz>
+    public class DDane : BindingList<DDane.Poz>, IEnumerable<SqlDataRecord>, IEnumerable<DDane.Poz>
     {
         public void Add(long dane_id)
         {

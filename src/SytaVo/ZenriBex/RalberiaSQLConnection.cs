@@ -21,7 +21,7 @@ namespace ZenriBex
     /// <summary>
     /// Połączenie z bazą sBiznesu: jedno otwarte SqlConnection, na którym powstają polecenia
     /// </summary>
-    class RalberiaSQLConnection : IDisposable
+    public class RalberiaSQLConnection : IDisposable
     {
         private readonly SqlConnection polaczenie;
 
