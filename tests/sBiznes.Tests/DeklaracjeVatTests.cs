@@ -67,7 +67,7 @@ namespace sBiznes.Tests
                     Baza.Wykonaj(baza, $"INSERT INTO dbo.DekVat_{wersja} ({string.Join(", ", kolumny)}) VALUES ({dekvat_id}{string.Concat(kolumny.Skip(1).Select(k => ", NULL"))})\n"
                         + $"INSERT INTO dbo.DekVat (dane_id, tabela, dekvat_id) VALUES ({wersja}, 'DekVat_{wersja}', {dekvat_id})");
 
-                    var wartosci = pola.Select((p, i) => i == 0 ? dekvat_id : Wartosc(p.ParameterType, i)).ToList();
+                    var wartosci = pola.Select((p, i) => i == 0 ? dekvat_id : Tvp.Wartosc(p.ParameterType, i)).ToList();
                     update.Invoke(null, new object[] { baza, null }.Concat(wartosci).ToArray());
 
                     DataRow pozycje = (wersja <= 16 ? (DataTable)typeof(DekVAT).GetMethod($"VAT_{wersja}_lst").Invoke(null, new object[] { baza, dekvat_id })
@@ -78,17 +78,6 @@ namespace sBiznes.Tests
                             Assert.True(wartosci[i].Equals((PolaNaglowka.Contains(pola[i].Name) ? naglowek : pozycje)[pola[i].Name]), $"VAT-7({wersja}) {pola[i].Name}");
                 }
             }
-        }
-
-        /// <summary>Inna wartość dla każdego pola, w typie parametru.</summary>
-        static object Wartosc(Type typ, int i)
-        {
-            typ = Nullable.GetUnderlyingType(typ) ?? typ;
-            if (typ == typeof(bool)) return i % 2 == 1;
-            if (typ == typeof(short)) return (short)i;
-            if (typ == typeof(decimal)) return i + 0.25m;
-            if (typ == typeof(DateTime)) return new DateTime(2024, 1, 1).AddDays(i);
-            return "w" + i;
         }
 
         /// <summary>Odczyt tabeli wersji wprost: VAT_17_lst…VAT_21_lst łączą ją z nagłówkiem (JOIN), czego zastępczy serwer nie wykonuje.</summary>

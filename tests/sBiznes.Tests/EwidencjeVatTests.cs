@@ -62,6 +62,8 @@ namespace sBiznes.Tests
             Assert.Equal(1m, wiersze[1]["koszty_wsp"]);
             // Porównanie pozycji zakupu niczego nie porządkuje: zawsze -1.
             Assert.Equal(-1, pozycje[0].Compare(pozycje[0], pozycje[0]));
+            var pelna = Tvp.Wypelniona<DDokEwdZak.Poz>();
+            Tvp.PrzezTvpIParse(new DDokEwdZak { pelna }, pelna, DDokEwdZak.Poz.Parse);
 
             var lista = new DataTable();
             lista.Columns.Add("ewdpoz_id", typeof(long));
@@ -83,6 +85,9 @@ namespace sBiznes.Tests
             var wiersz = Tvp.Wiersze(sprzedaz).Single();
             Assert.Equal(new object[] { Luty, 100m, 23m, 123m, "", "" }, new[] { "data_ewd", "netto", "vat", "brutto", "opis", "uwagi" }.Select(k => wiersz[k]));
             Assert.Equal(new object[] { DBNull.Value, 6L, DBNull.Value, DBNull.Value }, new[] { "czy_vat_marza", "gtu", "odp", "ods" }.Select(k => wiersz[k]));
+            Assert.Equal(-1, sprzedaz[0].Compare(sprzedaz[0], sprzedaz[0]));
+            var pelna = Tvp.Wypelniona<DDokEwdSpr.Poz>();
+            Tvp.PrzezTvpIParse(new DDokEwdSpr { pelna }, pelna, DDokEwdSpr.Poz.Parse);
 
             using (var baza = Baza.Polacz())
             {

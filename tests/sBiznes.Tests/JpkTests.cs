@@ -94,6 +94,9 @@ namespace sBiznes.Tests
             Assert.Equal(new object[] { 1, new DateTime(2024, 3, 5), new DateTime(2024, 3, 6), "FV/1", "Alfa", "Kraków", 0m, 100m, 23m },
                 new[] { "LpSprzedazy", "DataSprzedazy", "DataWystawienia", "NrDokumentu", "NazwaNabywcy", "AdresNabywcy", "K_18", "K_19", "K_20" }.Select(k => wiersz[k]));
 
+            var pelna = Tvp.Wypelniona<DJpkVAT.Poz>();
+            Tvp.PrzezTvpIParse(new DJpkVAT { pelna }, pelna, DJpkVAT.Poz.Parse);
+
             using (var baza = Baza.Polacz())
                 Assert.Equal(0, JPK.pJpkGet_VAT_1_from_txt(baza, null, sprzedaz).Tables.Count);
         }

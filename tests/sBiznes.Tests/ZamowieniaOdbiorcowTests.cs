@@ -62,6 +62,12 @@ namespace sBiznes.Tests
             var wiersze = Tvp.Wiersze(platnosci);
             Assert.Equal(new object[] { -2L, -1L, 4L, 830.25m, new DateTime(2024, 7, 1), DBNull.Value }, wiersze[1].Values);
             Assert.Equal("zaliczka", wiersze[0]["opis"]);
+            var lista = new DataTable();
+            lista.Columns.Add("kwota", typeof(decimal));
+            lista.Columns.Add("data", typeof(DateTime));
+            lista.Rows.Add(400m, DBNull.Value);
+            // Płatność bez terminu czyta się jako dzisiejsza.
+            Assert.Equal(DateTime.Today, DDokZaoWycPlat.Poz.Parse(lista.CreateDataReader()).Single().Data);
 
             using (var baza = Baza.Polacz())
             {
@@ -109,5 +115,44 @@ namespace sBiznes.Tests
     {
         public static List<Dictionary<string, object>> Wiersze(IEnumerable<SqlDataRecord> typ) =>
             typ.Select(r => Enumerable.Range(0, r.FieldCount).ToDictionary(r.GetName, r.GetValue)).ToList();
+
+        /// <summary>Pozycja z inną wartością w każdej właściwości (w jej typie), żeby zamienione pola było widać.</summary>
+        public static T Wypelniona<T>() where T : new()
+        {
+            var pozycja = new T();
+            var wlasciwosci = typeof(T).GetProperties().Where(p => p.CanWrite).ToList();
+            for (int i = 0; i < wlasciwosci.Count; i++) wlasciwosci[i].SetValue(pozycja, Wartosc(wlasciwosci[i].PropertyType, i + 1));
+            return pozycja;
+        }
+
+        /// <summary>Wartość i-tego pola w jego typie (daty bez godzin, kwoty z groszami).</summary>
+        public static object Wartosc(Type typ, int i)
+        {
+            typ = Nullable.GetUnderlyingType(typ) ?? typ;
+            if (typ == typeof(bool)) return i % 2 == 1;
+            if (typ == typeof(short)) return (short)i;
+            if (typ == typeof(int)) return i;
+            if (typ == typeof(long)) return 1000L + i;
+            if (typ == typeof(decimal)) return i + 0.25m;
+            if (typ == typeof(DateTime)) return new DateTime(2024, 1, 1).AddDays(i);
+            return "w" + i;
+        }
+
+        /// <summary>
+        /// Pozycja wysłana typem tabelarycznym i odczytana przez Parse z listy o tych samych kolumnach: każda właściwość, której kolumna
+        /// niesie wartość, wraca ta sama (kolejność SetValue zgodna z kolumnami i Parse zgodny z nazwami).
+        /// </summary>
+        public static void PrzezTvpIParse<T>(IEnumerable<SqlDataRecord> typ, T pozycja, Func<IDataReader, IEnumerable<T>> parse)
+        {
+            var wiersz = Wiersze(typ).Single();
+            var lista = new DataTable();
+            foreach (var kolumna in wiersz) lista.Columns.Add(kolumna.Key, kolumna.Value is DBNull ? typeof(object) : kolumna.Value.GetType());
+            lista.Rows.Add(wiersz.Values.ToArray());
+            T odczytana = parse(lista.CreateDataReader()).Single();
+            string Nazwa(string n) => n.Replace("_", "").ToLowerInvariant();
+            var przeslane = typeof(T).GetProperties().Where(p => wiersz.Any(k => !(k.Value is DBNull) && Nazwa(k.Key) == Nazwa(p.Name))).ToList();
+            Assert.Equal(wiersz.Values.Count(v => !(v is DBNull)), przeslane.Count);
+            foreach (var p in przeslane) Assert.True(Equals(p.GetValue(pozycja), p.GetValue(odczytana)), p.Name);
+        }
     }
 }
