@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using SytaVo.SQL;
+using SytaVo.SQL.Ewd;
 using SytaVo.SQL.Typy;
 using Xunit;
 
@@ -37,6 +38,24 @@ namespace sBiznes.Tests
 
                 KsiZUS.pKsiZus_del(baza, null, styczen, "test", ref blad, ref info);
                 Assert.Equal(luty, Skladki().Single().Ksizus_id);
+            }
+        }
+
+        [Fact]
+        public void EwdPrz_PrzychodyWgStawekRyczaltuWracajaKazdyDoSwojejStawki()
+        {
+            using (var baza = Baza.Polacz())
+            {
+                short blad = -1;
+                string info = null;
+                long wpis = 0;
+                EwdPrz.pEwdPrz(baza, null, ref wpis, 4, new DateTime(2024, 4, 30), new DateTime(2024, 4, 29), "RZ/4", 20.01m, 17.02m, 10.03m, 8.04m, 5.05m, 3.06m, 2.07m,
+                    "", "test", ref blad, ref info);
+                EwdPrz przychod = EwdPrz.Parse(EwdPrz.pEwdPrz_lst(baza, null, 0, 0).CreateDataReader()).Single();
+                Assert.Equal(wpis, przychod.Ewdprz_id);
+                Assert.Equal(4, przychod.Numer);
+                Assert.Equal(new[] { 20.01m, 17.02m, 10.03m, 8.04m, 5.05m, 3.06m, 2.07m },
+                    new[] { przychod.Kwota20, przychod.Kwota17, przychod.Kwota10, przychod.Kwota08, przychod.Kwota05, przychod.Kwota03, przychod.Kwota02 });
             }
         }
 
