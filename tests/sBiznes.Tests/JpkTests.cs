@@ -64,7 +64,7 @@ namespace sBiznes.Tests
                 {
                     short blad = -1;
                     string info = null;
-                    Assert.Equal(0, JPK.pJpkGen(baza, null, "pJpkGen_V7M_1", v7, ref blad, ref info).Tables.Count);
+                    Assert.Empty(JPK.pJpkGen(baza, null, "pJpkGen_V7M_1", v7, ref blad, ref info).Tables);
                     JPK.pJpkGen(baza, null, "pJpkGen_KR_1", kr, ref blad, ref info);
                     Assert.Equal(0, blad);
                     Assert.Equal("", info);
@@ -98,7 +98,7 @@ namespace sBiznes.Tests
             Tvp.PrzezTvpIParse(new DJpkVAT { pelna }, pelna, DJpkVAT.Poz.Parse);
 
             using (var baza = Baza.Polacz())
-                Assert.Equal(0, JPK.pJpkGet_VAT_1_from_txt(baza, null, sprzedaz).Tables.Count);
+                Assert.Empty(JPK.pJpkGet_VAT_1_from_txt(baza, null, sprzedaz).Tables);
         }
 
         [Fact]
