@@ -59,7 +59,7 @@ namespace sBiznes.Tests
                 new DFinAutomatPoz.Poz { Automat_poz_id = 5, Automat_id = 1, Konto_WN = "221", Konto_wn_id = 22, Konto_MA = "202", Wyrazenie = "[N]*0.23", Wartosc = 23m, Zmienna = "V", Czy_dwustr = true },
                 new DFinAutomatPoz.Poz { Automat_poz_id = 6, Automat_id = 1, Konto_MA = "130", Czy_reszta = true, Blad = true, Blad_info = "Brak konta" },
             };
-            var p = DFinAutomatPoz.Poz.Parse(Tvp.Wiersze(pozycje).CreateDataReader());
+            var p = DFinAutomatPoz.Poz.Parse(Tvp.Tabela(pozycje).CreateDataReader());
             Assert.Equal(new[] { "221", "" }, p.Select(x => x.Konto_WN));
             Assert.Equal(new[] { 22L, 0L }, p.Select(x => x.Konto_wn_id));
             Assert.Equal(new[] { "202", "130" }, p.Select(x => x.Konto_MA));
@@ -72,7 +72,7 @@ namespace sBiznes.Tests
             {
                 new DFinAutomatZmn.Poz { Automat_zmn_id = 3, Automat_id = 1, Zmienna = "N", Strona = true, Funkcja_id = 4, Czy_robocze = true, Konto = "401", Konto0_id = 40, Konto2_id = 2 },
             };
-            var z = DFinAutomatZmn.Poz.Parse(Tvp.Wiersze(zmienne).CreateDataReader()).Single();
+            var z = DFinAutomatZmn.Poz.Parse(Tvp.Tabela(zmienne).CreateDataReader()).Single();
             Assert.Equal(new object[] { 3L, "N", true, 4L, true, false, "401", 40L, 0L, 2L },
                 new object[] { z.Automat_zmn_id, z.Zmienna, z.Strona, z.Funkcja_id, z.Czy_robocze, z.Czy_iteracja, z.Konto, z.Konto0_id, z.Konto1_id, z.Konto2_id });
         }

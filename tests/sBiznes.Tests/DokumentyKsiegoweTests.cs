@@ -53,7 +53,7 @@ namespace sBiznes.Tests
             import.Add(new DFinDokImp.Poz(99, 1, "Bank", "WB", "1/03", "WB/1/03", "Wyciąg", data, data, data, data, 1, "130", "201-0001", 10m, 43m, "EUR", 4.3m, "P1", "FV 1/03", data.AddDays(14), 0m, "Zapłata"));
             import.Add(new DFinDokImp.Poz(98, 1, "Bank", "WB", "1/03", "WB/1/03", "Wyciąg", data, data, data, data, 2, "402", "130", 1m, 1m, "PLN", 1m, "P2", "", data, 0m, "Prowizja"));
 
-            DataTable wyslane = Tvp.Wiersze(import);
+            DataTable wyslane = Tvp.Tabela(import);
             Assert.Equal(23, wyslane.Columns.Count);
             Assert.True(wyslane.Rows.Cast<DataRow>().All(r => r.IsNull("dane_id")));
             var odczytane = DFinDokImp.Poz.Parse(wyslane.CreateDataReader());

@@ -39,15 +39,6 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             poz.Rabat = 12.55m;
             return poz;
         }
-
-        /// <summary>Kolumny i wartości kolejnych rekordów, odczytane w trakcie strumieniowania (rekord jest jeden, nadpisywany).</summary>
-        public static List<Dictionary<string, object>> Rekordy(IEnumerable<SqlDataRecord> tvp)
-        {
-            var wynik = new List<Dictionary<string, object>>();
-            foreach (SqlDataRecord r in tvp)
-                wynik.Add(Enumerable.Range(0, r.FieldCount).ToDictionary(r.GetName, r.GetValue));
-            return wynik;
-        }
     }
 
     /// <summary>Job 18: bufor pozycji, metryki dokumentów.</summary>
@@ -250,7 +241,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
                 Dokumenty.Pozycja(new DDokPoz.Poz { NrPoz = 1, Cenbaz = 21m, Cecha = "L123", Cechad = new DateTime(2024, 5, 1), Symbol = "KAWA" }),
                 new DDokPoz.Poz { NrPoz = 2, Towar = "Usługa", Vat_prc = 23m, Ilosc = 1, Cena = 100m, Data_kon = new DateTime(2024, 6, 30), Czy_material = true },
             };
-            var rekordy = Dokumenty.Rekordy(lista);
+            var rekordy = Tvp.Wiersze(lista);
             Assert.Equal("dokpoz_id_nad,dokpoz_id,doknag_id,nrpoz,partia_id,towar_id,towar,ilosc,jm_id,cenbaz,cena,rabat,cenan,cenab,vat_id,vat_prc,netto,vat,brutto,opis,cecha,cechad,magazyn_id,typ_id,data_kon,czy_material,dane_id,symbol",
                 string.Join(",", rekordy[0].Keys));
             Assert.Equal(new object[] { (short)1, 7L, "Kawa 250 g", 3m, 21m, 19.99m, 12.6m, 17.47m, 18.87m, 2L, 8m, 52.41m, 4.19m, 56.60m, "L123", new DateTime(2024, 5, 1), DBNull.Value, "KAWA" },
@@ -285,7 +276,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             var sumy = new DDokSum { new DDokSum.Poz { Doknag_id = 2, Vat_id = 1, Netto = 100m, Vat = 23m, Brutto = 123m, Czy_edit = true, Info = "ręcznie" } };
             var plat = new DDokPlat { new DDokPlat.Poz { Dok_nag_id = 2, Platnosc_typ_id = 1, Kwota = 123m, Data = new DateTime(2024, 3, 1), Opis = null, Dok_kas_id = 6 } };
 
-            var kolumny = new[] { Dokumenty.Rekordy(dane), Dokumenty.Rekordy(dod), Dokumenty.Rekordy(tekst), Dokumenty.Rekordy(pozP), Dokumenty.Rekordy(sumy), Dokumenty.Rekordy(plat) }
+            var kolumny = new[] { Tvp.Wiersze(dane), Tvp.Wiersze(dod), Tvp.Wiersze(tekst), Tvp.Wiersze(pozP), Tvp.Wiersze(sumy), Tvp.Wiersze(plat) }
                 .Select(r => string.Join(",", r[0].Keys));
             Assert.Equal(new[]
             {
@@ -296,37 +287,37 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
                 "dok_sum_id,doknag_id,vat_id,netto,vat,brutto,czy_edit,vat_app,info",
                 "dokplat_id,doknag_id,platnosc_typ_id,kwota,data,opis,dokkas_id",
             }, kolumny);
-            Assert.Equal(new object[] { 1L, 2L, 3L, 4L, 0m, 0m, 0m, 0m, "a", "b", "c", "d" }, Dokumenty.Rekordy(dod)[0].Values);
-            Assert.Equal(new object[] { 0L, 0L, 0L, 0L, 0m, 7.5m, 0m, 0m, "", "", "", "" }, Dokumenty.Rekordy(dod)[1].Values);
-            Assert.Equal(600, ((string)Dokumenty.Rekordy(tekst)[0]["dane"]).Length);
-            Assert.Equal(new object[] { 4L, 1L, 7L, 3L, 1.5m, 12m }, Dokumenty.Rekordy(pozP)[0].Values);
-            Assert.Equal(new object[] { 0L, 2L, 1L, 100m, 23m, 123m, true, 0m, "ręcznie" }, Dokumenty.Rekordy(sumy)[0].Values);
-            Assert.Equal(new object[] { 0L, 2L, 1L, 123m, new DateTime(2024, 3, 1), "", 6L }, Dokumenty.Rekordy(plat)[0].Values);
+            Assert.Equal(new object[] { 1L, 2L, 3L, 4L, 0m, 0m, 0m, 0m, "a", "b", "c", "d" }, Tvp.Wiersze(dod)[0].Values);
+            Assert.Equal(new object[] { 0L, 0L, 0L, 0L, 0m, 7.5m, 0m, 0m, "", "", "", "" }, Tvp.Wiersze(dod)[1].Values);
+            Assert.Equal(600, ((string)Tvp.Wiersze(tekst)[0]["dane"]).Length);
+            Assert.Equal(new object[] { 4L, 1L, 7L, 3L, 1.5m, 12m }, Tvp.Wiersze(pozP)[0].Values);
+            Assert.Equal(new object[] { 0L, 2L, 1L, 100m, 23m, 123m, true, 0m, "ręcznie" }, Tvp.Wiersze(sumy)[0].Values);
+            Assert.Equal(new object[] { 0L, 2L, 1L, 123m, new DateTime(2024, 3, 1), "", 6L }, Tvp.Wiersze(plat)[0].Values);
         }
 
         [Fact]
         public void TypyPozycjiInnychDokumentow_RekordyWKolejnosciKolumn_DataKopiiIIdSerweraPoSwojemu()
         {
             Dokumenty.WczytajStawki();
-            var zakup = Dokumenty.Rekordy(new DDokZakPoz { Dokumenty.Pozycja(new DDokZakPoz.Poz { Opis_id = 3, Vat_wsp = 50, Czy_brutto = true, Konto = "401" }) })[0];
+            var zakup = Tvp.Wiersze(new DDokZakPoz { Dokumenty.Pozycja(new DDokZakPoz.Poz { Opis_id = 3, Vat_wsp = 50, Czy_brutto = true, Konto = "401" }) })[0];
             Assert.Equal("dokpoz_id_nad,dokpoz_id,doknag_id,nrpoz,partia_id,towar_id,towar,ilosc,jm_id,cena,rabat,cenan,cenab,vat_id,vat_prc,netto,vat,brutto,opis_id,opis,cecha,cechad,"
                 + "magazyn_id,typ_id,typ_rej_id,typ_ksi_id,typ_vat_id,czy_brutto,typ_vat_poz_id,vat_wsp_pre,vat_wsp,vat_nie,koszty_wsp,konto,dane", string.Join(",", zakup.Keys));
             Assert.Equal(new object[] { 52.41m, 4.19m, 56.60m, 3L, DBNull.Value, true, (short)50, "401" },
                 new[] { "netto", "vat", "brutto", "opis_id", "cechad", "czy_brutto", "vat_wsp", "konto" }.Select(k => zakup[k]));
 
-            var kopie = Dokumenty.Rekordy(new DDokKopPoz { new DDokKopPoz.Poz { Towar = "A", Ilosc = 1 }, new DDokKopPoz.Poz { Data = new DateTime(2024, 7, 1) } });
+            var kopie = Tvp.Wiersze(new DDokKopPoz { new DDokKopPoz.Poz { Towar = "A", Ilosc = 1 }, new DDokKopPoz.Poz { Data = new DateTime(2024, 7, 1) } });
             Assert.Equal("dokpoz_id_nad,dokpoz_id,doknag_id,nrpoz,towar_id,towar,data,ilosc,jm_id,opis", string.Join(",", kopie[0].Keys));
             Assert.Equal(new object[] { new DateTime(2000, 1, 1), new DateTime(2024, 7, 1) }, kopie.Select(r => r["data"]));
 
-            var sprzedaz = Dokumenty.Rekordy(new DTransDokSpr { new DTransDokSpr.Poz { Pozycja_id = 9, Towar_id = 7, Towar = "Kawa", Cena = 10m, Rabat_kw_pd = 1m, Ilosc = 2, Brutto = 18m } })[0];
+            var sprzedaz = Tvp.Wiersze(new DTransDokSpr { new DTransDokSpr.Poz { Pozycja_id = 9, Towar_id = 7, Towar = "Kawa", Cena = 10m, Rabat_kw_pd = 1m, Ilosc = 2, Brutto = 18m } })[0];
             Assert.Equal("pozycja_id,trans_zam_poz_id,towar_id,towar,cenap,cenac,cena,rabat,rabat_kw_pd,rabat_kw_do,cenab,ilosc,brutto", string.Join(",", sprzedaz.Keys));
             Assert.Equal(new object[] { DBNull.Value, 7L, 1m, 18m }, new[] { "pozycja_id", "towar_id", "rabat_kw_pd", "brutto" }.Select(k => sprzedaz[k]));
 
             Assert.Equal(new object[] { 0L, 3L, "Napoje", 25m, 0.1m, (short)1, true, false, true },
-                Dokumenty.Rekordy(new DCennikPoz { new DCennikPoz.Poz { Rodzaj_id = 3, Nazwa = "Napoje", Marza = 25m, Zaokr = 0.1m, Zaokr_typ = 1, Czy_brutto = true, Czy_towar = true } })[0].Values);
-            Assert.Equal(new object[] { 2L, 1, "24 miesiące" }, Dokumenty.Rekordy(new DTowarGwarancja { new DTowarGwarancja.Poz { Gwarancja_id = 2, Numer = 1, Tekst = "24 miesiące" } })[0].Values);
+                Tvp.Wiersze(new DCennikPoz { new DCennikPoz.Poz { Rodzaj_id = 3, Nazwa = "Napoje", Marza = 25m, Zaokr = 0.1m, Zaokr_typ = 1, Czy_brutto = true, Czy_towar = true } })[0].Values);
+            Assert.Equal(new object[] { 2L, 1, "24 miesiące" }, Tvp.Wiersze(new DTowarGwarancja { new DTowarGwarancja.Poz { Gwarancja_id = 2, Numer = 1, Tekst = "24 miesiące" } })[0].Values);
             Assert.Equal(new object[] { 0L, 5L, true, 8L, 2m, 3.5m },
-                Dokumenty.Rekordy(new DTransItemSkl { new DTransItemSkl.Poz { Trans_item_id = 5, Czy_komplet = true, Skladnik_id = 8, Ilosc = 2, Cena = 3.5m } })[0].Values);
+                Tvp.Wiersze(new DTransItemSkl { new DTransItemSkl.Poz { Trans_item_id = 5, Czy_komplet = true, Skladnik_id = 8, Ilosc = 2, Cena = 3.5m } })[0].Values);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace sBiznes.Tests
                 new DPrcRCPImp.Poz(6, 102, "Nowak", "Anna", "Księgowa", 0.5m, "BIU", new DateTime(2021, 1, 1), new DateTime(2030, 1, 1), "Biuro", data, "I",
                     4m, 0m, 0m, 4m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m) { Firma = "Firma", Pracownik_id = 8 },
             };
-            var p = DPrcRCPImp.Poz.Parse(Tvp.Wiersze(import).CreateDataReader());
+            var p = DPrcRCPImp.Poz.Parse(Tvp.Tabela(import).CreateDataReader());
             Assert.Equal(new[] { 5L, 6L }, p.Select(x => x.Rcpimp_id));
             Assert.Equal(new[] { 101L, 102L }, p.Select(x => x.Identyfikator));
             Assert.Equal(new[] { 7L, 8L }, p.Select(x => x.Pracownik_id));

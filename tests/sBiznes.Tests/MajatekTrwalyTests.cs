@@ -85,20 +85,20 @@ namespace sBiznes.Tests
         {
             var operacje = new dMtwOpe();
             operacje.Add(3, 4, 5, new DateTime(2024, 5, 6), "OT/1");
-            DataRow operacja = Tvp.Wiersze(operacje).Rows[0];
+            DataRow operacja = Tvp.Tabela(operacje).Rows[0];
             Assert.Equal(new object[] { 3L, 4L, 5L, new DateTime(2024, 5, 6), "OT/1" },
                 new[] { operacja["operacja_id"], operacja["okres_id"], operacja["doknag_id"], operacja["data_ope"], operacja["symbol"] });
 
             var klasyfikacja = new dMtwKartaKls();
             klasyfikacja.Add(1, 11);
-            DataRow kls = Tvp.Wiersze(klasyfikacja).Rows[0];
+            DataRow kls = Tvp.Tabela(klasyfikacja).Rows[0];
             Assert.Equal(new object[] { 1L, 11L }, new[] { kls["mtwkls_id"], kls["mtwkls_poz_id"] });
 
             var wypozyczenia = new DMtwRentPoz
             {
                 new DMtwRentPoz.Poz { Rent_id = 1, Towar_id = 2, Cennik_id = 3, Cena = 9.99m, Ilosc = 2, Czas_end = new DateTime(2024, 5, 6, 18, 0, 0), Stan_po = 1.5m, Kaucja = 100m, Wartosc = 19.98m, MtwKarta_id = 4, MtwSymbol = "WY/1", Opis = "rower" },
             };
-            DataRow wypozyczenie = Tvp.Wiersze(wypozyczenia).Rows[0];
+            DataRow wypozyczenie = Tvp.Tabela(wypozyczenia).Rows[0];
             Assert.Equal(new object[] { 3L, 9.99m, (short)2, new DateTime(2024, 5, 6, 18, 0, 0), 1.5m, 100m, 19.98m, 4L, "WY/1", "", "rower" },
                 new[] { wypozyczenie["cennik_id"], wypozyczenie["cena"], wypozyczenie["ilosc"], wypozyczenie["czas_end"], wypozyczenie["stan_po"], wypozyczenie["kaucja"],
                     wypozyczenie["wartosc"], wypozyczenie["mtw_karta_id"], wypozyczenie["mtw_symbol"], wypozyczenie["mtw_klucz"], wypozyczenie["opis"] });
@@ -107,7 +107,7 @@ namespace sBiznes.Tests
             {
                 new DTransProtPoz.Poz { Protocol_poz_id = 1, Protocol_id = 2, Obiekt_id = 3, MtwRodzaj_id = 4, MtwKarta_id = 5, MtwSymbol = "WY/1", MtwNazwa = "Rower", Ilosc = 2, Cena = 10m, Wartosc = 20m },
             };
-            var p = DTransProtPoz.Poz.Parse(Tvp.Wiersze(protokol).CreateDataReader()).Single();
+            var p = DTransProtPoz.Poz.Parse(Tvp.Tabela(protokol).CreateDataReader()).Single();
             Assert.Equal(new object[] { 1L, 2L, 3L, 4L, 5L, "WY/1", "", "Rower", (short)2, 10m, 20m },
                 new object[] { p.Protocol_poz_id, p.Protocol_id, p.Obiekt_id, p.MtwRodzaj_id, p.MtwKarta_id, p.MtwSymbol, p.MtwKlucz, p.MtwNazwa, p.Ilosc, p.Cena, p.Wartosc });
         }

@@ -8,28 +8,6 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>
-    /// Wiersze, które parametr tabelowy wysyła do bazy (po nazwach kolumn typu), jako DataTable: z niej czyta je
-    /// z powrotem Parse klasy parametru. Rekordy są jednym obiektem przestawianym co wiersz, stąd kopia wartości.
-    /// </summary>
-    static class Tvp
-    {
-        public static DataTable Wiersze(IEnumerable<SqlDataRecord> parametr)
-        {
-            var tabela = new DataTable();
-            foreach (SqlDataRecord rekord in parametr)
-            {
-                if (tabela.Columns.Count == 0)
-                    for (int i = 0; i < rekord.FieldCount; i++)
-                        tabela.Columns.Add(rekord.GetName(i), rekord.GetFieldType(i));
-                var wartosci = new object[rekord.FieldCount];
-                rekord.GetValues(wartosci);
-                tabela.Rows.Add(wartosci);
-            }
-            return tabela;
-        }
-    }
-
     /// <summary>Job 31: plany kont, słowniki kont analitycznych (skorowidze) i konta.</summary>
     public class PlanKontTests
     {
@@ -76,7 +54,7 @@ namespace sBiznes.Tests
             konta[0][0] = 201;
             konta[0][3] = 1;
 
-            DataTable wyslane = Tvp.Wiersze(konta);
+            DataTable wyslane = Tvp.Tabela(konta);
             Assert.Equal(new[] { "konto_id", "konto", "konto0_id", "konto1_id", "konto2_id", "konto3_id", "konto4_id", "konto5_id", "konto6_id", "konto7_id", "konto8_id", "konto9_id" },
                 wyslane.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             DFinKonto odczytane = DFinKonto.Poz.Parse(wyslane.CreateDataReader());

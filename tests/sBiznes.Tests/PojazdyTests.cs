@@ -63,7 +63,7 @@ namespace sBiznes.Tests
                 new DSamKartaPaliwo.Poz(1, 2, "7001", 3, "KR 12345", "F/1", new DateTime(2024, 3, 4), "Orlen 12", "Kraków", "Verva ON", "ON", 40.125m, 280.5m, false, ""),
                 new DSamKartaPaliwo.Poz(2, 2, "7001", 0, "", "F/2", new DateTime(2024, 3, 5), "BP 3", "Tarnów", "Myjnia", "", 1m, 30m, true, "Brak pojazdu"),
             };
-            var p = DSamKartaPaliwo.Poz.Parse(Tvp.Wiersze(karta).CreateDataReader());
+            var p = DSamKartaPaliwo.Poz.Parse(Tvp.Tabela(karta).CreateDataReader());
             Assert.Equal(new[] { 3L, 0L }, p.Select(x => x.Pojazd_id));
             Assert.Equal(new[] { 40.125m, 1m }, p.Select(x => x.Ilosc));
             Assert.Equal(new[] { 280.5m, 30m }, p.Select(x => x.Wartosc));

@@ -58,7 +58,7 @@ namespace sBiznes.Tests
                 new DFinRapPoz.Poz { Finrap_poz_id = 1, Nazwa = "Aktywa", Czy_znak = 1, Wartosc_bo = 10m, Wartosc = 12.5m, Poziom = 1, Sort = 1 },
                 new DFinRapPoz.Poz { Finrap_poz_id = 2, Finrap_poz_id_nad = 1, Nazwa = "Środki trwałe", Czy_znak = -1, Grupa_id = 3, Poziom = 2, Sort = 2 },
             };
-            var l = DFinRapPoz.Poz.Parse(Tvp.Wiersze(linie).CreateDataReader());
+            var l = DFinRapPoz.Poz.Parse(Tvp.Tabela(linie).CreateDataReader());
             Assert.Equal(new[] { "Aktywa", "Środki trwałe" }, l.Select(x => x.Nazwa));
             Assert.Equal(new[] { 0L, 1L }, l.Select(x => x.Finrap_poz_id_nad));
             Assert.Equal(new short[] { 1, -1 }, l.Select(x => x.Czy_znak));
@@ -71,7 +71,7 @@ namespace sBiznes.Tests
                 new DFinRapPozDef.Poz { Finrap_def_id = 5, Finrap_poz_id = 1, Czy_minus = true, Funkcja_id = 2, Strona = true, Konto = "13*", Operator = 1, Stala = 3m, Zaokr = 2 },
                 new DFinRapPozDef.Poz { Finrap_def_id = 6, Finrap_poz_id = 1, Finrap_poz_id_get = 2, Wartosc = 7m },
             };
-            DataTable wyslane = Tvp.Wiersze(definicje);
+            DataTable wyslane = Tvp.Tabela(definicje);
             Assert.True(wyslane.Rows[1].IsNull("zaokr"));
             var d = DFinRapPozDef.Poz.Parse(wyslane.CreateDataReader());
             Assert.Equal(new short?[] { 2, null }, d.Select(x => x.Zaokr));
