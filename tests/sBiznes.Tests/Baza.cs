@@ -1,6 +1,10 @@
 using System;
 using SqlServerStandIn;
+using Xunit;
 using ZenriBex;
+
+// Klasy testów biegną po kolei: Mono 6.8 zdarzało się paść (SIGSEGV w ładowaniu typów), gdy wiele klas startowało naraz.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace sBiznes.Tests
 {
