@@ -357,6 +357,7 @@ namespace SytaVo.SQL.NFirma
             int itemekdIndex = -1;
             int itemdokument_typIndex = -1;
             int itemdokumentIndex = -1;
+            int itemuskarbowy_idIndex = -1;
             int itemkrsIndex = -1;
             int iteminfo1Index = -1;
             int iteminfo2Index = -1;
@@ -435,6 +436,9 @@ namespace SytaVo.SQL.NFirma
                     case "dokument":
                         itemdokumentIndex = (int)schemaRow[1];
                         break;
+                    case "uskarbowy_id":
+                        itemuskarbowy_idIndex = (int)schemaRow[1];
+                        break;
                     case "krs":
                         itemkrsIndex = (int)schemaRow[1];
                         break;
@@ -484,6 +488,7 @@ namespace SytaVo.SQL.NFirma
                 slotTo._ekd = itemekdIndex >= 0 && !reader.IsDBNull(itemekdIndex) ? ((string)reader[itemekdIndex]) : "";
                 slotTo._dokument_typ = itemdokument_typIndex >= 0 && !reader.IsDBNull(itemdokument_typIndex) ? ((string)reader[itemdokument_typIndex]) : "";
                 slotTo._dokument = itemdokumentIndex >= 0 && !reader.IsDBNull(itemdokumentIndex) ? ((string)reader[itemdokumentIndex]) : "";
+                slotTo._uskarbowy_id = itemuskarbowy_idIndex >= 0 && !reader.IsDBNull(itemuskarbowy_idIndex) ? ((long)reader[itemuskarbowy_idIndex]) : (long)0;
                 slotTo._krs = itemkrsIndex >= 0 && !reader.IsDBNull(itemkrsIndex) ? ((string)reader[itemkrsIndex]) : "";
                 slotTo._info1 = iteminfo1Index >= 0 && !reader.IsDBNull(iteminfo1Index) ? ((string)reader[iteminfo1Index]) : "";
                 slotTo._info2 = iteminfo2Index >= 0 && !reader.IsDBNull(iteminfo2Index) ? ((string)reader[iteminfo2Index]) : "";
