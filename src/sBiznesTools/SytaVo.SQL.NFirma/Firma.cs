@@ -494,6 +494,7 @@ namespace SytaVo.SQL.NFirma
                 slotTo._info2 = iteminfo2Index >= 0 && !reader.IsDBNull(iteminfo2Index) ? ((string)reader[iteminfo2Index]) : "";
                 slotTo._info3 = iteminfo3Index >= 0 && !reader.IsDBNull(iteminfo3Index) ? ((string)reader[iteminfo3Index]) : "";
                 slotTo._konto = itemkontoIndex >= 0 && !reader.IsDBNull(itemkontoIndex) ? ((string)reader[itemkontoIndex]) : "";
+                slotTo.Logo = itemlogoIndex >= 0 && !reader.IsDBNull(itemlogoIndex) ? Image.FromStream(new System.IO.MemoryStream((byte[])reader[itemlogoIndex])) : null;
                 slotTo.Esprawozdanie = itemesprawozdanieIndex >= 0 && !reader.IsDBNull(itemesprawozdanieIndex) ? ((long)reader[itemesprawozdanieIndex]) : (long)0;
 
                 source.Add(slotTo);
