@@ -116,7 +116,7 @@ ORDER BY blokada, komputer_df_id";
             cmd.Parameters.AddWithValue("@czy_wdr_fv", czy_wdr_fv);            
             cmd.Parameters.AddWithValue("@blokada", blokada);
             cmd.Parameters.AddWithValue("@blad", blad).Direction = System.Data.ParameterDirection.Output;
-            cmd.Parameters.AddWithValue("@info", info).Direction = System.Data.ParameterDirection.Output;
+            cmd.Parameters.Add("@info", System.Data.SqlDbType.VarChar, 250).Direction = System.Data.ParameterDirection.Output;
 
             using (System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader())
             {
@@ -136,7 +136,7 @@ ORDER BY blokada, komputer_df_id";
             cmd.Transaction = transakcja;
             cmd.Parameters.AddWithValue("@komputer_df_id", komputer_df_id);
             cmd.Parameters.AddWithValue("@blad", blad).Direction = System.Data.ParameterDirection.Output;
-            cmd.Parameters.AddWithValue("@info", info).Direction = System.Data.ParameterDirection.Output;
+            cmd.Parameters.Add("@info", System.Data.SqlDbType.VarChar, 250).Direction = System.Data.ParameterDirection.Output;
 
             using (System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader())
             {

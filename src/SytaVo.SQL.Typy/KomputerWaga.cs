@@ -78,7 +78,7 @@ ORDER BY blokada, komputer_waga_id";
             cmd.Parameters.AddWithValue("@typ", typ);
             cmd.Parameters.AddWithValue("@blokada", blokada);
             cmd.Parameters.AddWithValue("@blad", blad).Direction = System.Data.ParameterDirection.Output;
-            cmd.Parameters.AddWithValue("@info", info).Direction = System.Data.ParameterDirection.Output;
+            cmd.Parameters.Add("@info", System.Data.SqlDbType.VarChar, 250).Direction = System.Data.ParameterDirection.Output;
 
             using (System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader())
             {
@@ -98,7 +98,7 @@ ORDER BY blokada, komputer_waga_id";
             cmd.Transaction = transakcja;
             cmd.Parameters.AddWithValue("@komputer_waga_id", komputer_waga_id);
             cmd.Parameters.AddWithValue("@blad", blad).Direction = System.Data.ParameterDirection.Output;
-            cmd.Parameters.AddWithValue("@info", info).Direction = System.Data.ParameterDirection.Output;
+            cmd.Parameters.Add("@info", System.Data.SqlDbType.VarChar, 250).Direction = System.Data.ParameterDirection.Output;
 
             using (System.Data.SqlClient.SqlDataReader reader = cmd.ExecuteReader())
             {

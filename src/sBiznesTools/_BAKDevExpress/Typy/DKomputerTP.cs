@@ -58,7 +58,7 @@ namespace SytaVo.SQL.Typy
             cmd.Transaction = transakcja;
             cmd.Parameters.AddWithValue("@komputer_tp_id", komputer_tp_id);
             cmd.Parameters.AddWithValue("@blad", blad).Direction = ParameterDirection.Output;
-            cmd.Parameters.AddWithValue("@info", info).Direction = ParameterDirection.Output;
+            cmd.Parameters.Add("@info", SqlDbType.VarChar, 250).Direction = ParameterDirection.Output;
 
             using (SqlDataReader dr = cmd.ExecuteReader()) { dr.Read(); dr.Close(); }
 
