@@ -38,7 +38,7 @@ namespace sBiznes.Tests
                 SysRodo.pSysRodoUndo(baza, null, zgoda1, null, "admin", ref blad, ref info);
                 SysRodo.pSysRodo_del(baza, null, zgoda1, "admin", ref blad, ref info);
                 Assert.Equal(zgoda2, (long)SysRodo.pSysRodo_lst(baza, null, kadry, null, null, null, null, null, null).Rows.Cast<DataRow>().Single()["rodo_id"]);
-                Assert.Equal(0, SysRodo.rSysRodoZgoda(baza, null, true, false, 15, 0, 0).Tables.Count);
+                Assert.Empty(SysRodo.rSysRodoZgoda(baza, null, true, false, 15, 0, 0).Tables);
 
                 long wniosek1 = 0, wniosek2 = 0;
                 SysRodoDel.pSysRodoDel(baza, null, ref wniosek1, 0, 7, 0, new DateTime(2024, 5, 6), "Prośba e-mailem", "admin", null, "", null, "", ref blad, ref info);
