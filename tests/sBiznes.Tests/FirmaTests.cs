@@ -12,7 +12,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 6: dane własnej firmy (Firma*) i bazy firm (SysBaza).</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class FirmaTests
     {
         short blad = -1;

@@ -12,7 +12,6 @@ using ZenriBex;
 namespace sBiznes.Tests
 {
     /// <summary>Job 3: rozmiary formatek, układ kolumn siatek, zapisane filtry, pomoc do pól i kolory.</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class FormatkiTests
     {
         short blad = -1;

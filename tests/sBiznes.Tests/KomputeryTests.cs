@@ -8,7 +8,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 10: stanowiska i podłączone urządzenia (drukarki fiskalne, czytniki, wagi, terminale).</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class KomputeryTests
     {
         short blad = -1;

@@ -10,7 +10,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 4: raporty użytkownika (WdrRap) i dołączone procedury (SysRun).</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class RaportyTests
     {
         short blad = -1;

@@ -7,7 +7,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 11: RODO, czyli cele przetwarzania, zgody i wnioski o usunięcie danych.</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class RodoTests
     {
         short blad = -1;

@@ -5,18 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>
-    /// Kolekcja xunit klas testów jobów danych 1-6, 10 i 11: biegną po kolei, a nie obok siebie. Mono 6.8 pada czasem
-    /// (SIGSEGV w mono_class_from_typeref_checked), gdy kilka wątków naraz ładuje te same typy, i to tym częściej,
-    /// im więcej klas testów biegnie równolegle.
-    /// </summary>
-    static class JobyDanychKolejno
-    {
-        public const string Nazwa = "Joby danych, kolejno";
-    }
-
     /// <summary>Job 1: start i zamknięcie programu, wersja bazy, blokady, kopie i dziennik zdarzeń.</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class SesjaTests
     {
         short blad = -1;

@@ -11,7 +11,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 2: użytkownicy, grupy, prawa, wiadomości wewnętrzne i ustawienia użytkownika.</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class UzytkownicyTests
     {
         short blad = -1;

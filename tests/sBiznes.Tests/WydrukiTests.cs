@@ -8,7 +8,6 @@ using Xunit;
 namespace sBiznes.Tests
 {
     /// <summary>Job 5: wzory wydruków, kolejka e-maili z załącznikami, pliki dołączone do rekordów i notatki.</summary>
-    [Collection(JobyDanychKolejno.Nazwa)]
     public class WydrukiTests
     {
         short blad = -1;
