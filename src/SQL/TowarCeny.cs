@@ -322,6 +322,7 @@ namespace SytaVo.SQL
 
 			int c_towar_ceny_id = -1;
 			int c_towar_id      = -1;
+			int c_rodzaj_id     = -1;
 			int c_rodzaj        = -1;
 			int c_cennik        = -1;
 			int c_nazwa         = -1;
@@ -340,6 +341,7 @@ namespace SytaVo.SQL
 				{
 					case "towar_ceny_id": c_towar_ceny_id = (int)row[1]; break;
 					case "towar_id":      c_towar_id      = (int)row[1]; break;
+					case "rodzaj_id":     c_rodzaj_id     = (int)row[1]; break;
 					case "symbol":        c_rodzaj        = (int)row[1]; break;
 					case "cennik":        c_cennik        = (int)row[1]; break;
 					case "nazwa":         c_nazwa         = (int)row[1]; break;
@@ -358,6 +360,7 @@ namespace SytaVo.SQL
 				TowarCeny towarCeny = new TowarCeny();
 				towarCeny._towar_ceny_id = ((c_towar_ceny_id < 0) || reader.IsDBNull(c_towar_ceny_id)) ? 0 : (long)reader[c_towar_ceny_id];
 				towarCeny._towar_id      = ((c_towar_id      < 0) || reader.IsDBNull(c_towar_id     )) ? 0 : (long)reader[c_towar_id     ];
+				towarCeny._rodzaj_id     = ((c_rodzaj_id     < 0) || reader.IsDBNull(c_rodzaj_id    )) ? 0 : (long)reader[c_rodzaj_id    ];
 				towarCeny._rodzaj        = ((c_rodzaj        < 0) || reader.IsDBNull(c_rodzaj       )) ? ""                        : (string)reader[c_rodzaj       ];
 				towarCeny._cennik        = ((c_cennik        < 0) || reader.IsDBNull(c_cennik       )) ? ""                        : (string)reader[c_cennik       ];
 				towarCeny._nazwa         = ((c_nazwa         < 0) || reader.IsDBNull(c_nazwa        )) ? ""                        : (string)reader[c_nazwa        ];

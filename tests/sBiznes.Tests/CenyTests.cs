@@ -29,6 +29,7 @@ namespace sBiznes.Tests
                 var ceny = TowarCeny.Parse(TowarCeny.pTowarCeny_lst(baza, null, 0, 7).CreateDataReader());
                 Assert.Equal(new[] { "Detaliczna", "Hurtowa" }, ceny.Select(c => c.Nazwa));
                 Assert.Equal(new[] { 10m, 7.5m }, ceny.Select(c => c.Cenan));
+                Assert.Equal(new[] { 1L, 2L }, ceny.Select(c => c.Rodzaj_id));
                 Assert.True(ceny[0].Czy_detal);
                 Assert.Null(ceny[0].Okres_od);
                 Assert.Equal(od.AddMonths(1), ceny[1].Okres_do);

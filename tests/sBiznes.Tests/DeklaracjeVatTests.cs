@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -47,9 +46,6 @@ namespace sBiznes.Tests
         /// <summary>Pola formularza, które wersje 17–21 zapisują w nagłówku dbo.DekVat, nie w tabeli wersji.</summary>
         static readonly string[] PolaNaglowka = { "przyczyna", "vatzd", "vatzd_kod", "vatzt", "vatzt_kod", "vatzz", "vatzz_kod" };
 
-        /// <summary>Parametry przyjmowane, ale nie zapisywane przez UPDATE swojej wersji (zostawione tak, jak są).</summary>
-        static readonly Dictionary<int, string> NieZapisywane = new Dictionary<int, string> { [15] = "P067", [18] = "P072", [19] = "P072" };
-
         [Fact]
         public void VAT_12do21_Update_KazdePoleTrafiaDoSwojejKolumny()
         {
@@ -74,8 +70,7 @@ namespace sBiznes.Tests
                         : Wybierz(baza, $"SELECT * FROM dbo.DekVat_{wersja} WHERE dekvat_id = {dekvat_id}")).Rows.Cast<DataRow>().Single();
                     DataRow naglowek = DekVAT.pDekVat_lst(baza, wersja).Rows.Cast<DataRow>().Single();
                     for (int i = 1; i < pola.Count; i++)
-                        if (!(NieZapisywane.TryGetValue(wersja, out string pominiete) && pominiete == pola[i].Name))
-                            Assert.True(wartosci[i].Equals((PolaNaglowka.Contains(pola[i].Name) ? naglowek : pozycje)[pola[i].Name]), $"VAT-7({wersja}) {pola[i].Name}");
+                        Assert.True(wartosci[i].Equals((PolaNaglowka.Contains(pola[i].Name) ? naglowek : pozycje)[pola[i].Name]), $"VAT-7({wersja}) {pola[i].Name}");
                 }
             }
         }

@@ -112,6 +112,15 @@ namespace sBiznes.Tests
 
                 Assert.Equal("Ilosc < 1.235", Wpisz(ilosc, "<1,23456"));
                 Assert.Equal("<1,235", Pole(ilosc).Text);
+
+                // Przecinek dziesiętny pisany po "<" albo ">" zostaje w polu, więc następne cyfry są częścią ułamka.
+                foreach (var (filtr, tekst, wynik) in new[] { (kwota, "<410,55", "Kwota < 410.55"), (kwota, ">410,55", "Kwota > 410.55"),
+                    (ilosc, "<0,125", "Ilosc < 0.125"), (ilosc, ">0,125", "Ilosc > 0.125") })
+                {
+                    Wpisz(filtr, "");
+                    Pisz(Pole(filtr), tekst);
+                    Assert.Equal(wynik, filtr.Filter);
+                }
             });
         }
 
@@ -127,6 +136,18 @@ namespace sBiznes.Tests
                 Assert.Equal("Rok > 2010 AND Rok < 2020", rok.Filter);
                 Assert.Equal("ZAKRES", Pole(rok).Text);
                 Assert.False(lata[0].Parent.Visible);
+
+                foreach (Typ typ in new[] { Typ.wartoscDec2, Typ.wartoscDec3 })
+                {
+                    RalberiaGridFiltr kwota = Filtr(forma, "Kwota", typ);
+                    Control[] kwoty = OtworzZakres(kwota);
+                    Pisz(Pole(kwoty[0]), "100,5");
+                    Pisz(Pole(kwoty[1]), "2500");
+                    List<string> zmiany = new List<string>();
+                    kwota.FilterChange += (s, e) => zmiany.Add(((FilterChangeEventArgs)e).Filter);
+                    Pisz(Pole(kwoty[1]), "\r");
+                    Assert.Equal(new[] { "Kwota > 100.5", "Kwota < 2500", "Kwota > 100.5 AND Kwota < 2500" }, zmiany.Take(3));
+                }
 
                 RalberiaGridFiltr data = Filtr(forma, "Data", Typ.data);
                 Control[] daty = OtworzZakres(data);

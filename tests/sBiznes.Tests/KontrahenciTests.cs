@@ -15,7 +15,7 @@ namespace sBiznes.Tests
             string info = null;
             Kontrahent.pKontrahent(baza, null, ref id, 1, 0, 0, 0, symbol, nazwa, "ul. Długa 1", "30-001", "Kraków", "", 1, "6750000000", "", "",
                 "DO", "ABC123", dokument_data, "", "", false, false, false, 1, 0, 0m, false, "", "", "", "", "", "", "", false, 5000m, 2.5m, 0, "",
-                false, "201-1", false, odp, 1, "test", ref blad, ref info);
+                true, "201-1", false, odp, 1, "test", ref blad, ref info);
             Assert.Equal(0, blad);
             return id;
         }
@@ -43,6 +43,7 @@ namespace sBiznes.Tests
                 Assert.Equal("płaci w terminie", k1.Uwagi);
                 Assert.True(k1.Czy_uwaga);
                 Assert.Equal(5000m, k1.Kredyt);
+                Assert.True(k1.Czy_opis_fv);
                 Assert.Null(k1.Dokument_data);
                 Assert.Null(k1.Odp);
                 Assert.Equal(new DateTime(2020, 5, 4), k2.Dokument_data);

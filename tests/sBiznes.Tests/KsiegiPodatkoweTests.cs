@@ -42,6 +42,21 @@ namespace sBiznes.Tests
         }
 
         [Fact]
+        public void KsiPod_OdczytZaliczkiOddajeKwotyPoliczonePrzezBaze()
+        {
+            using (var baza = Baza.Polacz())
+            {
+                short blad = -1;
+                string info = null, tekst = "";
+                // Money ma cztery miejsca po przecinku: kwota, którą baza oddaje, jest zaokrąglona.
+                decimal inne = 0m, podatek_msc = 1.23456m, podatek_odl = 1.23456m;
+                KsiPod.pKsiPod(baza, null, 0, false, 4, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne,
+                    ref inne, ref inne, ref inne, ref inne, ref inne, ref podatek_msc, ref podatek_odl, ref tekst, ref inne, ref tekst, ref tekst, 7, 12m, ref blad, ref info);
+                Assert.Equal(new[] { 1.2346m, 1.2346m }, new[] { podatek_msc, podatek_odl });
+            }
+        }
+
+        [Fact]
         public void EwdPrz_PrzychodyWgStawekRyczaltuWracajaKazdyDoSwojejStawki()
         {
             using (var baza = Baza.Polacz())

@@ -35,6 +35,9 @@ namespace sBiznes.Tests
 
                 Waluta.pWaluta_del(baza, null, 0, eur, "EUR", 1, "test", ref blad, ref info);
                 Assert.Equal(0, blad);
+                info = "poprzedni komunikat";
+                WalutaKurs.pWalutaKursImpEnd(baza, null, "test", ref blad, ref info);
+                Assert.Equal("", info);
                 Assert.Equal(usd, (long)Waluta.pWaluta_lst(baza, null, 0).Rows.Cast<DataRow>().Single()["waluta_id"]);
             }
         }

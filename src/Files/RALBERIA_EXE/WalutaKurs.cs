@@ -175,6 +175,7 @@ namespace SytaVo.SQL
                 }
 
                 blad = (Int16)(Command.Parameters["@blad"].Value);
+                info = (String)(Command.Parameters["@info"].Value);
             }
         }
 

@@ -1438,7 +1438,7 @@ namespace ZenriBex
                     _wiekszy = Decimal.Round(_wiekszy, 2);
                     try
                     {
-                        setFilter(_dataColumn.ToString() + " < " + _mniejszy.ToString().Replace(",", "."));
+                        setFilter(_dataColumn.ToString() + " < " + _wiekszy.ToString().Replace(",", "."));
                         wiekszy_box.Text = Text.Remove(0, Text.Length);
                         if (znak == "," || znak == ".")
                         {
@@ -1457,7 +1457,7 @@ namespace ZenriBex
                         _filter = "";
                         MessageBox.Show(this, "Nieprawidłowe dane");
                     }
-                    setFilter(_dataColumn.ToString() + " > " + _mniejszy.ToString() + " AND " + _dataColumn.ToString() + " < " + _wiekszy.ToString());
+                    setFilter(_dataColumn.ToString() + " > " + _mniejszy.ToString().Replace(",", ".") + " AND " + _dataColumn.ToString() + " < " + _wiekszy.ToString().Replace(",", "."));
 
                     box1.Text =  "ZAKRES";
                     box1.Select();
@@ -1600,7 +1600,7 @@ namespace ZenriBex
                     _wiekszy = Decimal.Round(_wiekszy, 3);
                     try
                     {
-                        setFilter(_dataColumn.ToString() + " < " + _mniejszy.ToString().Replace(",", "."));
+                        setFilter(_dataColumn.ToString() + " < " + _wiekszy.ToString().Replace(",", "."));
                         wiekszy_box.Text = Text.Remove(0, Text.Length);
                         if (znak == "," || znak == ".")
                         {
@@ -1619,7 +1619,7 @@ namespace ZenriBex
                         _filter = "";
                         MessageBox.Show(this, "Nieprawidłowe dane");
                     }
-                    setFilter(_dataColumn.ToString() + " > " + _mniejszy.ToString() + " AND " + _dataColumn.ToString() + " < " + _wiekszy.ToString());
+                    setFilter(_dataColumn.ToString() + " > " + _mniejszy.ToString().Replace(",", ".") + " AND " + _dataColumn.ToString() + " < " + _wiekszy.ToString().Replace(",", "."));
 
                     box1.Text = "ZAKRES";
                     box1.Select();
@@ -1939,7 +1939,7 @@ namespace ZenriBex
 
                                             
                                         
-                                        box1.Text = "<" + _mniejszy.ToString();
+                                        box1.Text = "<" + (znak == "," || znak == "." ? _wartoscKoncowa : _mniejszy.ToString());
                                         box1.SelectionStart = box1.Text.Length;
                                     }
                                     catch
@@ -1981,7 +1981,7 @@ namespace ZenriBex
                                                 mniejszy_box.Text = _tempr.ToString().Replace(",", ".");
                                             }
 
-                                        box1.Text = ">" + _tempr.ToString();
+                                        box1.Text = ">" + (znak == "," || znak == "." ? _wartoscKoncowa : _tempr.ToString());
                                         box1.SelectionStart = box1.Text.Length;
                                     }
                                     catch
@@ -2096,7 +2096,7 @@ namespace ZenriBex
                                     wiekszy_box.Text = _mniejszy.ToString().Replace(",", ".");
                                 }
 
-                                box1.Text = "<" + _mniejszy.ToString();
+                                box1.Text = "<" + (znak == "," || znak == "." ? _wartoscKoncowa : _mniejszy.ToString());
                                 box1.SelectionStart = box1.Text.Length;
 
                             }
@@ -2140,7 +2140,7 @@ namespace ZenriBex
                                     mniejszy_box.Text = _tempr.ToString().Replace(",", ".");
                                 }
 
-                                box1.Text = ">" + _tempr.ToString();
+                                box1.Text = ">" + (znak == "," || znak == "." ? _wartoscKoncowa : _tempr.ToString());
                                 box1.SelectionStart = box1.Text.Length;
                             }
                             catch

@@ -968,6 +968,7 @@ WHERE kontrahent_id = @kontrahent_id";
             int pos_rabat = -1;
             int pos_cennik_rodzaj_id = -1;
             int pos_opis = -1;
+            int pos_czy_opis_fv = -1;
             int pos_uwagi = -1;
             int pos_czy_uwaga = -1;
             int pos_konto = -1;
@@ -1094,6 +1095,9 @@ WHERE kontrahent_id = @kontrahent_id";
                     case "opis":
                         pos_opis = (int)r[1];
                         break;
+                    case "czy_opis_fv":
+                        pos_czy_opis_fv = (int)r[1];
+                        break;
                     case "uwagi":
                         pos_uwagi = (int)r[1];
                         break;
@@ -1171,6 +1175,7 @@ WHERE kontrahent_id = @kontrahent_id";
                         , _rabat = pos_rabat < 0 || reader.IsDBNull(pos_rabat) ? decimal.Zero : (decimal)reader[pos_rabat]
                         , Cennik_rodzaj_id = pos_cennik_rodzaj_id < 0 || reader.IsDBNull(pos_cennik_rodzaj_id) ? 0L : (long)reader[pos_cennik_rodzaj_id]
                         , _opis = pos_opis < 0 || reader.IsDBNull(pos_opis) ? "" : (string)reader[pos_opis]
+                        , Czy_opis_fv = pos_czy_opis_fv < 0 || reader.IsDBNull(pos_czy_opis_fv) ? false : (bool)reader[pos_czy_opis_fv]
                         , Uwagi = pos_uwagi < 0 || reader.IsDBNull(pos_uwagi)? "" : (string)reader[pos_uwagi]
                         , Czy_uwaga = pos_czy_uwaga < 0 || reader.IsDBNull(pos_czy_uwaga) ? false : (bool)reader[pos_czy_uwaga]
                         , _konto = pos_konto < 0 || reader.IsDBNull(pos_konto) ? "" : (string)reader[pos_konto]

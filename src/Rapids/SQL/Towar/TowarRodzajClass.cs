@@ -630,6 +630,7 @@ namespace SytaVo.SQL
             int ordkonto = -1;
             int ordmagazyn_id = -1;
             int ordmagazyn = -1;
+            int ordtyp_id_zak = -1;
             int ordnarzut = -1;
             int ordgwarancja_id = -1;
             int ordmaska = -1;
@@ -690,6 +691,9 @@ namespace SytaVo.SQL
                     case "magazyn":
                         ordmagazyn = ((int)(schemaRow[1]));
                         break;
+                    case "typ_id_zak":
+                        ordtyp_id_zak = ((int)(schemaRow[1]));
+                        break;
                     case "narzut":
                         ordnarzut = ((int)(schemaRow[1]));
                         break;
@@ -748,6 +752,7 @@ namespace SytaVo.SQL
                 item._konto = ((ordkonto >= 0) && !reader.IsDBNull(ordkonto) ? ((string)(reader[ordkonto])) : "");
                 item._magazyn_id = ((ordmagazyn_id >= 0) && !reader.IsDBNull(ordmagazyn_id) ? ((long)(reader[ordmagazyn_id])) : 0L);
                 item._magazyn = ((ordmagazyn >= 0) && !reader.IsDBNull(ordmagazyn) ? ((string)(reader[ordmagazyn])) : "");
+                item._typ_id_zak = ((ordtyp_id_zak >= 0) && !reader.IsDBNull(ordtyp_id_zak) ? ((long)(reader[ordtyp_id_zak])) : 0L);
                 item._narzut = ((ordnarzut >= 0) && !reader.IsDBNull(ordnarzut) ? ((decimal)(reader[ordnarzut])) : ((decimal)(0)));
                 item._gwarancja_id = ((ordgwarancja_id >= 0) && !reader.IsDBNull(ordgwarancja_id) ? ((long)(reader[ordgwarancja_id])) : 0L);
                 item._sort = ((ordsort >= 0) && !reader.IsDBNull(ordsort) ? ((short)(reader[ordsort])) : ((short)(0)));

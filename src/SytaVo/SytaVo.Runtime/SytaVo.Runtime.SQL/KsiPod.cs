@@ -213,6 +213,12 @@ namespace SytaVo.SQL
                     if (cmd.Parameters["@podatek_old"].Value != System.DBNull.Value)
                     { podatek_old = (decimal)cmd.Parameters["@podatek_old"].Value; }
 
+                    if (cmd.Parameters["@podatek_msc"].Value != System.DBNull.Value)
+                    { podatek_msc = (decimal)cmd.Parameters["@podatek_msc"].Value; }
+
+                    if (cmd.Parameters["@podatek_odl"].Value != System.DBNull.Value)
+                    { podatek_odl = (decimal)cmd.Parameters["@podatek_odl"].Value; }
+
                     if (cmd.Parameters["@podatek_odl_opis"].Value != System.DBNull.Value)
                     { podatek_odl_opis = (string)cmd.Parameters["@podatek_odl_opis"].Value; }
                 

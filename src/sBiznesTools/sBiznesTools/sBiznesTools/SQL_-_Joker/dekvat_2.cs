@@ -95,6 +95,7 @@ UPDATE dbo.DekVat_19
 		P069 = @P069,
         P070 = @P070,
         P071 = @P071,
+        P072 = @P072,
         P073 = @P073,
         P074 = @P074,
 		data_ins = @data_ins

@@ -1417,6 +1417,9 @@ WHERE (towar_id = @towar_id)";
             int typ_vat_id_Index = -1;
             int typ_vat_poz_id_Index = -1;
             int czy_rezskl_dokzao_Index = -1;
+            int dieta_jm_id_Index = -1;
+            int dieta_jm_wrt_Index = -1;
+            int dieta_ubytek_Index = -1;
             int wymiar_dl_Index = -1;
             int wymiar_sz_Index = -1;
             int wymiar_gr_Index = -1;
@@ -1581,6 +1584,15 @@ WHERE (towar_id = @towar_id)";
                     case "czy_rezskl_dokzao":
                         czy_rezskl_dokzao_Index = (int)dr[1];
                         break;
+                    case "dieta_jm_id":
+                        dieta_jm_id_Index = (int)dr[1];
+                        break;
+                    case "dieta_jm_wrt":
+                        dieta_jm_wrt_Index = (int)dr[1];
+                        break;
+                    case "dieta_ubytek":
+                        dieta_ubytek_Index = (int)dr[1];
+                        break;
                     case "wymiar_dl":
                         wymiar_dl_Index = (int)dr[1];
                         break;
@@ -1682,6 +1694,9 @@ WHERE (towar_id = @towar_id)";
                 item._typ_vat = typ_vat_Index >= 0 && !reader.IsDBNull(typ_vat_Index) ? (String)reader[typ_vat_Index] : "";
                 item._typ_vat_poz_id = typ_vat_poz_id_Index >= 0 && !reader.IsDBNull(typ_vat_poz_id_Index) ? (Int64)reader[typ_vat_poz_id_Index] : 0;
                 item._czy_rezskl_dokzao = czy_rezskl_dokzao_Index >= 0 && !reader.IsDBNull(czy_rezskl_dokzao_Index) ? (Boolean)reader[czy_rezskl_dokzao_Index] : false;
+                item.Dieta_jm_id = dieta_jm_id_Index >= 0 && !reader.IsDBNull(dieta_jm_id_Index) ? (Int64)reader[dieta_jm_id_Index] : 0;
+                item.Dieta_jm_wrt = dieta_jm_wrt_Index >= 0 && !reader.IsDBNull(dieta_jm_wrt_Index) ? (Int16)reader[dieta_jm_wrt_Index] : (Int16)0;
+                item.Dieta_ubytek = dieta_ubytek_Index >= 0 && !reader.IsDBNull(dieta_ubytek_Index) ? (Decimal)reader[dieta_ubytek_Index] : 0;
                 item.Wymiar_dl = wymiar_dl_Index >= 0 && !reader.IsDBNull(wymiar_dl_Index) ? (decimal?)reader[wymiar_dl_Index] : null;
                 item.Wymiar_sz = wymiar_sz_Index >= 0 && !reader.IsDBNull(wymiar_sz_Index) ? (decimal?)reader[wymiar_sz_Index] : null;
                 item.Wymiar_gr = wymiar_gr_Index >= 0 && !reader.IsDBNull(wymiar_gr_Index) ? (decimal?)reader[wymiar_gr_Index] : null;
