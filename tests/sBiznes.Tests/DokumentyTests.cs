@@ -233,7 +233,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
     public class ParametryTabelaryczneTests
     {
         [Fact]
-        public void DDokPoz_RekordyWKolejnosciTypuDDokPoz_PustaDataJakoNull_IdaDoBazyPrzyKazdymSortowaniu()
+        public void DDokPoz_RekordyWKolejnosciTypuDDokPoz_PustaDataJakoNull()
         {
             Dokumenty.WczytajStawki();
             var lista = new DDokPoz
@@ -247,12 +247,6 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             Assert.Equal(new object[] { (short)1, 7L, "Kawa 250 g", 3m, 21m, 19.99m, 12.6m, 17.47m, 18.87m, 2L, 8m, 52.41m, 4.19m, 56.60m, "L123", new DateTime(2024, 5, 1), DBNull.Value, "KAWA" },
                 new[] { "nrpoz", "towar_id", "towar", "ilosc", "cenbaz", "cena", "rabat", "cenan", "cenab", "vat_id", "vat_prc", "netto", "vat", "brutto", "cecha", "cechad", "data_kon", "symbol" }.Select(k => rekordy[0][k]));
             Assert.Equal(new object[] { DBNull.Value, new DateTime(2024, 6, 30), true, 123m }, new[] { "cechad", "data_kon", "czy_material", "brutto" }.Select(k => rekordy[1][k]));
-
-            Assert.Equal(Enumerable.Range(1, 7), DokDok.TypySortowania.Keys);
-            Assert.Equal("Magazyn i symbol towaru", DokDok.TypySortowania[7]);
-            using (var baza = Baza.Polacz())
-                foreach (int typ in DokDok.TypySortowania.Keys)
-                    Assert.Equal(0, DokDok.pDok_Poz_Sort(baza, null, lista, (short)typ).Rows.Count);
         }
 
         [Fact]

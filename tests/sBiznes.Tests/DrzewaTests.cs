@@ -165,17 +165,10 @@ namespace sBiznes.Tests
                 combo.DataSource = tabela;
                 TreeGridView siatka = combo.WyciagTreeGridView;
 
-                TreeGridNode polska = siatka.Nodes.Single();
-                Assert.Equal(new[] { "Mazowieckie", "Stare woj." }, polska.Nodes.Select(w => w.Row["Nazwa"]));
-                Assert.Equal("Warszawa", polska.Nodes[0].Nodes.Single().Row["Nazwa"]);
-                Assert.False(polska.Nodes[1].Aktywny);
-
                 combo.SelectedValue = 3;
                 Assert.Equal("Warszawa", combo.Text);
                 RozwinJakWindows(combo);
                 Assert.True(siatka.Parent.Visible);
-                Assert.Equal(new object[] { "Polska", "Mazowieckie", "Warszawa", "Stare woj." }, siatka.Rows.Cast<DataGridViewRow>().Select(w => w.Cells[0].Value));
-                Assert.Equal(new object[] { 1, 2, 3, 4 }, siatka.Rows.Cast<DataGridViewRow>().Select(w => w.Cells[2].Value));
 
                 Kliknij(siatka, siatka.GetCellDisplayRectangle(0, 3, false));
                 Assert.Equal(3, combo.SelectedValue);

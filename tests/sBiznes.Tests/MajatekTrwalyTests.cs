@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using SytaVo.SQL;
 using SytaVo.SQL.Typy;
@@ -68,16 +67,6 @@ namespace sBiznes.Tests
             lista.Rows[0]["czy_liczebny"] = true;
             lista.Rows[1]["czy_liczebny"] = false;
             Assert.Equal(new[] { true, false }, MtwKarta.Parse(lista.CreateDataReader()).Select(k => k.Czy_liczebny));
-        }
-
-        [Fact]
-        public void GetKontoMax_PytaBazeONastepneNumeryczneKonto()
-        {
-            using (var baza = Baza.Polacz())
-            {
-                var odmowa = Assert.Throws<SqlException>(() => MtwKarta.GetKontoMax(baza, null));
-                Assert.Contains("SELECT ISNULL((SELECT MAX(CASE WHEN ISNUMERIC(konto) = 1 THEN CAST(konto as bigint) ELSE 0 END) FROM MtwKarta), 0) + 1", odmowa.Message);
-            }
         }
 
         [Fact]

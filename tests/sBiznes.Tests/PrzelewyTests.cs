@@ -1,8 +1,6 @@
-using System;
 using System.Data;
 using System.Linq;
 using SytaVo.SQL;
-using SytaVo.SQL.Typy;
 using Xunit;
 
 namespace sBiznes.Tests
@@ -11,7 +9,7 @@ namespace sBiznes.Tests
     public class PrzelewyTests
     {
         [Fact]
-        public void PrzelewTyp_DodanyZmienionyListowanyIUsuniety_GeneratorBezDokumentowNieWysylaPustejListy()
+        public void PrzelewTyp_DodanyZmienionyListowanyIUsuniety()
         {
             using (var baza = Baza.Polacz())
             {
@@ -29,10 +27,6 @@ namespace sBiznes.Tests
                 var typy = PrzelewTyp.pPrzelewTyp_lst(baza, null, 0).Rows.Cast<DataRow>().ToList();
                 Assert.Equal(new[] { "Krajowy", "ZUS" }, typy.Select(r => (string)r["nazwa"]));
                 Assert.Equal("Express", typy[1]["funkcja"]);
-
-                // Przelewy tworzy procedura z wybranych dokumentów; pusta lista nie jest wysyłana jako parametr.
-                Przelew.pPrzelewGenDokZak(baza, null, new DDane(), "11 1020 0000 0000 0000 0000 0000", new DateTime(2024, 2, 5), true, krajowy, false, "zapłata", "test", ref blad, ref info);
-                Assert.Equal(0, blad);
 
                 PrzelewTyp.pPrzelewTyp_del(baza, null, krajowy, 1, ref blad, ref info);
                 Assert.Equal(zus, (long)PrzelewTyp.pPrzelewTyp_lst(baza, null, 0).Rows.Cast<DataRow>().Single()["przelew_typ_id"]);

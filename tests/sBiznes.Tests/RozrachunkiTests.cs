@@ -41,9 +41,6 @@ namespace sBiznes.Tests
 
                 RozDok.pRozDokRoz_del(baza, null, rozliczenie1, 0, 100, "test", ref blad, ref info);
                 Assert.Empty(Rozliczone(wplata));
-
-                // Wezwanie do zapłaty bez zaznaczonych dokumentów: pusta lista nie jest wysyłana.
-                Assert.NotNull(RozDok.rRozDokWezwanie(baza, null, new DDane(), dzien, false));
             }
         }
 

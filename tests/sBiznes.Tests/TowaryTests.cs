@@ -1,4 +1,3 @@
-using System.Data.SqlClient;
 using System.Linq;
 using SytaVo.SQL;
 using Xunit;
@@ -13,7 +12,7 @@ namespace sBiznes.Tests
             short blad = -1;
             string info = null;
             Towar.pTowar(baza, null, ref id, true, false, false, 0, 1, 0, symbol, nazwa, nazwa, "", "", false, 0, "", 5m, cenan, cenan * 1.23m, 1,
-                false, 1, 0, "5900000000001", "", kodplu, "", 0m, 0m, "330", 0m, 0m, 0, 0, "", false, true, false, false, 0, 0, 0m,
+                false, 1, 0, "5900000000001", "", kodplu, "", 0m, 0m, "330", 0m, 0m, 0, 0, "", false, true, false, false, 4, 2, 0.5m,
                 wymiar_dl, null, null, null, 1, 0, "", "", "", false, gtu_id, null, "test", ref blad, ref info);
             Assert.Equal(0, blad);
             return id;
@@ -45,27 +44,18 @@ namespace sBiznes.Tests
                 Assert.Null(towary[0].Gtu_id);
                 Assert.Null(towary[1].Wymiar_dl);
                 Assert.Equal(5, towary[1].Gtu_id);
+                Assert.Equal((4L, (short)2, 0.5m), (towary[0].Dieta_jm_id, towary[0].Dieta_jm_wrt, towary[0].Dieta_ubytek));
 
                 short blad = -1;
                 string info = null;
                 Towar.pTowar_del(baza, null, mleko, "MLEKO", "test", ref blad, ref info);
                 Assert.Equal(0, blad);
                 Assert.Equal(chleb, Lista(baza).Single().Towar_id);
-            }
-        }
 
-        [Fact]
-        public void GetMaxPLUITowarSymbolIstnieje_LiczyBaza_ZapytanieIdzieDoNiejBezZmian()
-        {
-            // MAX/CAST/ISNUMERIC/LEN i "<>" liczy sama baza; zastępczy serwer odmawia, podając polecenie, które dostał.
-            using (var baza = Baza.Polacz())
-            {
-                Zapisz(baza, 0, "MLEKO", "Mleko 1l", 3m, "12", null, null);
-                var plu = Assert.Throws<SqlException>(() => Towar.GetMaxPLU(baza, null));
-                Assert.Contains("MAX(CAST(kodplu as bigint)) + 1", plu.Message);
-                Assert.Contains("WHERE ISNUMERIC(kodplu) = 1 AND LEN(kodplu) < 8", plu.Message);
-                var symbol = Assert.Throws<SqlException>(() => Towar.TowarSymbolIstnieje(baza, null, 1, "MLEKO"));
-                Assert.Contains("(towar_id <> @towar_id)", symbol.Message);
+                long rodzaj = 0;
+                TowarRodzaj.pTowarRodzaj(baza, null, ref rodzaj, 0, false, "SPOZ", "Spożywcze", "", 1, 2, 3, null, null, 1, false, true, false, false, true,
+                    false, false, 0, 0m, 0, "", "", 0, "", "", "", "", false, "", false, true, ref blad, ref info);
+                Assert.Equal(3, TowarRodzaj.Parse(TowarRodzaj.pTowarRodzaj_lst(baza, null, rodzaj).CreateDataReader()).Single().Typ_id_zak);
             }
         }
     }

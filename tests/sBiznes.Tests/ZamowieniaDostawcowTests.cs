@@ -11,7 +11,7 @@ namespace sBiznes.Tests
     public class ZamowieniaDostawcowTests
     {
         [Fact]
-        public void DokZad_DodaneZmienioneListowaneIUsuniete_PustaListaPozycjiNieIdzie()
+        public void DokZad_DodaneZmienioneListowaneIUsuniete()
         {
             using (var baza = Baza.Polacz())
             {
