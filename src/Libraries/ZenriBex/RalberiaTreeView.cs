@@ -171,13 +171,37 @@ namespace ZenriBex
             descriptorValueMember = props.Find(_valueMember, true);
 
             CM.ItemChanged -= new ItemChangedEventHandler(manager_ItemChanged);
-            ((IBindingList)CM.List).ListChanged -= new ListChangedEventHandler(manager_ListChanged);
+            IBindingList bindingList = CM.List as IBindingList;
+            if (bindingList != null)
+                bindingList.ListChanged -= new ListChangedEventHandler(manager_ListChanged);
 
             CM.ItemChanged += new ItemChangedEventHandler(manager_ItemChanged);
-            ((IBindingList)CM.List).ListChanged += new ListChangedEventHandler(manager_ListChanged);
+            if (bindingList != null)
+                bindingList.ListChanged += new ListChangedEventHandler(manager_ListChanged);
 
             Nodes.Clear();
+            List<object> pending = new List<object>();
             foreach (object item in ((CurrencyManager)dataManager).List)
+            {
+                pending.Add(item);
+            }
+            bool added = true;
+            while (pending.Count > 0 && added)
+            {
+                added = false;
+                for (int i = 0; i < pending.Count; i++)
+                {
+                    object item = pending[i];
+                    if (GetItemMember(item, _parentMember) == null || FindParentForNodeByTag(Nodes, item) != null)
+                    {
+                        AddNode(item);
+                        pending.RemoveAt(i);
+                        i--;
+                        added = true;
+                    }
+                }
+            }
+            foreach (object item in pending)
             {
                 AddNode(item);
             }
