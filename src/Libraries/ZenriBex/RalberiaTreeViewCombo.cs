@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -71,7 +72,7 @@ namespace ZenriBex
         {
             get
             {
-                return base.DropDownHeight;
+                return wysokoscDrop;
             }
             set
             {
@@ -193,6 +194,7 @@ namespace ZenriBex
         #region OPERACJE
         
         string kk = "";
+        private TransparentLabel readOnlyLabel;
 
         public RalberiaTreeViewCombo() : base()
         {
@@ -234,7 +236,7 @@ namespace ZenriBex
             {
                 e.Handled = true;
             }
-            if (kk == "Return")
+            if (kk == "Return" && TreeView.SelectedNode != null)
             {
                 TreeViewEventArgs etv = new TreeViewEventArgs(TreeView.SelectedNode, TreeViewAction.ByKeyboard);
                 treeView_AfterSelect(sender, etv);
@@ -248,7 +250,9 @@ namespace ZenriBex
         {
             if (readonl)
             {
-                TransparentLabel lb = new TransparentLabel();
+                if (readOnlyLabel == null)
+                    readOnlyLabel = new TransparentLabel();
+                TransparentLabel lb = readOnlyLabel;
                 Point p = this.Location;
                 p.X = p.X + (this.Width - 17);
                 lb.Location = p;
@@ -256,7 +260,8 @@ namespace ZenriBex
                 Size s = new Size(this.Size.Width - (this.Size.Width - 17), this.Height);
                 lb.Size = s;
 
-                this.Parent.Controls.Add(lb);
+                if (!this.Parent.Controls.Contains(lb))
+                    this.Parent.Controls.Add(lb);
                 this.SendToBack();
             }
             else
@@ -292,7 +297,30 @@ namespace ZenriBex
         {
             this.TreeView.Font = this.Font;
             this.TreeView.Nodes.Clear();
+            List<object> oczekujace = new List<object>();
             foreach (object item in Items)
+            {
+                oczekujace.Add(item);
+            }
+            List<object> kolejnosc = new List<object>();
+            bool dodano = true;
+            while (oczekujace.Count > 0 && dodano)
+            {
+                dodano = false;
+                for (int i = 0; i < oczekujace.Count; i++)
+                {
+                    object pid = GetItemMember(oczekujace[i], _parentMember);
+                    if (pid == null || kolejnosc.Exists(k => pid.Equals(GetItemMember(k, _valueMember))))
+                    {
+                        kolejnosc.Add(oczekujace[i]);
+                        oczekujace.RemoveAt(i);
+                        i--;
+                        dodano = true;
+                    }
+                }
+            }
+            kolejnosc.AddRange(oczekujace);
+            foreach (object item in kolejnosc)
             {
                 object id = GetItemMember(item, _valueMember);
                 if (id != null)
