@@ -81,7 +81,7 @@ namespace Konfigurator.Objects
     public static owdrRMUA Load()
     {
       Assembly asmbl = Assembly.GetEntryAssembly();
-      return Load(Path.Combine(Environment.CurrentDirectory, "config.prm"), false);
+      return Load(Path.Combine(Path.GetDirectoryName(asmbl.Location), "config.prm"), false);
     }
 
     public static owdrRMUA Load(string nazwaPliku)
