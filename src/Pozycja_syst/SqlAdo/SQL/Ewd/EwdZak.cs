@@ -712,9 +712,9 @@ namespace SytaVo.SQL.Ewd
                 if (czy_dokwew.HasValue) { com.Parameters.AddWithValue("@czy_dokwew",czy_dokwew); } else { com.Parameters.AddWithValue("@czy_dokwew",DBNull.Value); }
                 com.Parameters.AddWithValue("@opis_id",opis_id);
                 com.Parameters.AddWithValue("@czy_waluta",czy_waluta);
-                com.Parameters.AddWithValue("@czy_vat_wsp",czy_vat_wsp);
-                com.Parameters.AddWithValue("@czy_vat_wsp_pre",czy_vat_wsp_pre);
-                com.Parameters.AddWithValue("@czy_koszty_wsp",czy_koszty_wsp);
+                if (czy_vat_wsp.HasValue) { com.Parameters.AddWithValue("@czy_vat_wsp",czy_vat_wsp); } else { com.Parameters.AddWithValue("@czy_vat_wsp",DBNull.Value); }
+                if (czy_vat_wsp_pre.HasValue) { com.Parameters.AddWithValue("@czy_vat_wsp_pre",czy_vat_wsp_pre); } else { com.Parameters.AddWithValue("@czy_vat_wsp_pre",DBNull.Value); }
+                if (czy_koszty_wsp.HasValue) { com.Parameters.AddWithValue("@czy_koszty_wsp",czy_koszty_wsp); } else { com.Parameters.AddWithValue("@czy_koszty_wsp",DBNull.Value); }
                 if (czy_vat_marza.HasValue) { com.Parameters.AddWithValue("@czy_vat_marza",czy_vat_marza); } else { com.Parameters.AddWithValue("@czy_vat_marza",DBNull.Value); }
                 if (czy_mpp.HasValue) { com.Parameters.AddWithValue("@czy_mpp",czy_mpp); } else { com.Parameters.AddWithValue("@czy_mpp",DBNull.Value); }
                 if (czy_imp.HasValue) { com.Parameters.AddWithValue("@czy_imp",czy_imp); } else { com.Parameters.AddWithValue("@czy_imp",DBNull.Value); }
