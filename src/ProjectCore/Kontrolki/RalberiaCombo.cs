@@ -70,12 +70,12 @@ namespace ZenriBex
 						l=new TransparentLabel();
 						l.Location=this.Location;
 						l.Size=new System.Drawing.Size(this.Width,this.Height);
-						this.Parent.Controls.Add(l);
+						if (this.Parent!=null) this.Parent.Controls.Add(l);
 						this.SendToBack();
 					}
 					else if (l!=null)
 					{
-						this.Parent.Controls.Remove(l);
+						if (this.Parent!=null) this.Parent.Controls.Remove(l);
 						l.Dispose();
 						l=null;
 						this.BringToFront();
@@ -124,6 +124,7 @@ namespace ZenriBex
 		{
 			if(!_canWrite || readonl)
 				e.Handled=true;
+			base.OnKeyPress(e);
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
