@@ -401,7 +401,7 @@ namespace ZenriBex
         {
             if (TopControl == null)
             {
-                if (Char.IsControl(e.KeyChar) || e.KeyChar == '>' || e.KeyChar == '<')
+                if ((Char.IsControl(e.KeyChar) && e.KeyChar != (Char)13) || e.KeyChar == '>' || e.KeyChar == '<')
                 {
                     e.Handled = false;
                 }
@@ -719,7 +719,7 @@ namespace ZenriBex
 
                         str2 = str2.Substring(1, str2.Length - 1).Replace(Environment.NewLine, "");
 
-                        setFilter(_dataColumn + " LIKE '" + str2 + "%'");
+                        setFilter(_dataColumn + " LIKE '" + str2.Replace("'", "''") + "%'");
 
                     }
                     return true;
@@ -735,7 +735,7 @@ namespace ZenriBex
 
                         str2 = str2.Substring(1, str2.Length - 1).Replace(Environment.NewLine, "");
 
-                        setFilter(_dataColumn + " LIKE '%" + str2 + "'");
+                        setFilter(_dataColumn + " LIKE '%" + str2.Replace("'", "''") + "'");
                     }
                     return true;
                 }
@@ -747,7 +747,7 @@ namespace ZenriBex
                         
                         foreach (string v in daneText.Split('*'))
                         {
-                            teststr = teststr + " AND " + _dataColumn + " LIKE '%" + v + "%'";
+                            teststr = teststr + " AND " + _dataColumn + " LIKE '%" + v.Replace("'", "''") + "%'";
                           
                         }
                         setFilter(teststr.Remove(0, 5));
@@ -1359,7 +1359,7 @@ namespace ZenriBex
                 if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                 {
 
-                    setFilter(_dataColumn + " LIKE '" + mniejszy_box.Text + "%' ");
+                    setFilter(_dataColumn + " LIKE '" + mniejszy_box.Text.Replace("'", "''") + "%' ");
 
                     Text = Text.Remove(0, Text.Length);
                     Text = ">" + mniejszy_box.Text;
@@ -1369,7 +1369,7 @@ namespace ZenriBex
                 }
                 if (wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                 {
-                    setFilter(_dataColumn + " LIKE '%" + wiekszy_box.Text + "'");
+                    setFilter(_dataColumn + " LIKE '%" + wiekszy_box.Text.Replace("'", "''") + "'");
 
                     Text = Text.Remove(0, Text.Length);
                     Text = "<" + wiekszy_box.Text;
@@ -1380,7 +1380,7 @@ namespace ZenriBex
                 }
                 if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                 {
-                    setFilter(_dataColumn + " LIKE '" + mniejszy_box.Text + "%' AND " + _dataColumn + " LIKE '%" + wiekszy_box.Text + "'");
+                    setFilter(_dataColumn + " LIKE '" + mniejszy_box.Text.Replace("'", "''") + "%' AND " + _dataColumn + " LIKE '%" + wiekszy_box.Text.Replace("'", "''") + "'");
 
                     Text.Remove(0, Text.Length);
                     Text =  "ZAKRES";
@@ -1406,10 +1406,16 @@ namespace ZenriBex
             {
                 if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                 {
-                    string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Length - 1, 1).ToString().Trim();
+                    string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
 
                     string _wartoscmniejszy = mniejszy_box.Text.Trim();
-                    Decimal _mniejszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                    Decimal _mniejszy;
+                    if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _mniejszy))
+                    {
+                        _filter = "";
+                        MessageBox.Show(this, "Nieprawidłowe dane");
+                        return;
+                    }
                     _mniejszy = Decimal.Round(_mniejszy, 2);
 
                     try
@@ -1434,7 +1440,13 @@ namespace ZenriBex
                     }
                     _wartoscmniejszy = "";
                     _wartoscmniejszy = wiekszy_box.Text.Trim();
-                    Decimal _wiekszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                    Decimal _wiekszy;
+                    if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _wiekszy))
+                    {
+                        _filter = "";
+                        MessageBox.Show(this, "Nieprawidłowe dane");
+                        return;
+                    }
                     _wiekszy = Decimal.Round(_wiekszy, 2);
                     try
                     {
@@ -1470,9 +1482,15 @@ namespace ZenriBex
                     if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                     {
 
-                        string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Length - 1, 1).ToString().Trim();
+                        string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
                         string _wartoscmniejszy = mniejszy_box.Text.Trim();
-                        Decimal _mniejszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                        Decimal _mniejszy;
+                        if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _mniejszy))
+                        {
+                            _filter = "";
+                            MessageBox.Show(this, "Nieprawidłowe dane");
+                            return;
+                        }
                         _mniejszy = Decimal.Round(_mniejszy, 2);
 
                         try
@@ -1507,9 +1525,15 @@ namespace ZenriBex
                     else if (wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                     {
 
-                        string znak = wiekszy_box.Text.Trim().Substring(wiekszy_box.Text.Length - 1, 1).ToString().Trim();
+                        string znak = wiekszy_box.Text.Trim().Substring(wiekszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
                         string _wartoscwiekszy = wiekszy_box.Text.Trim();
-                        Decimal _wiekszy = Decimal.Parse(_wartoscwiekszy.Replace(".", ","));
+                        Decimal _wiekszy;
+                        if (!Decimal.TryParse(_wartoscwiekszy.Replace(".", ","), out _wiekszy))
+                        {
+                            _filter = "";
+                            MessageBox.Show(this, "Nieprawidłowe dane");
+                            return;
+                        }
                         _wiekszy = Decimal.Round(_wiekszy, 2);
                         try
                         {
@@ -1568,10 +1592,16 @@ namespace ZenriBex
 
                 if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                 {
-                    string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Length - 1, 1).ToString().Trim();
+                    string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
 
                     string _wartoscmniejszy = mniejszy_box.Text.Trim();
-                    Decimal _mniejszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                    Decimal _mniejszy;
+                    if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _mniejszy))
+                    {
+                        _filter = "";
+                        MessageBox.Show(this, "Nieprawidłowe dane");
+                        return;
+                    }
                     _mniejszy = Decimal.Round(_mniejszy, 3);
 
                     try
@@ -1596,7 +1626,13 @@ namespace ZenriBex
                     }
                     _wartoscmniejszy = "";
                     _wartoscmniejszy = wiekszy_box.Text.Trim();
-                    Decimal _wiekszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                    Decimal _wiekszy;
+                    if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _wiekszy))
+                    {
+                        _filter = "";
+                        MessageBox.Show(this, "Nieprawidłowe dane");
+                        return;
+                    }
                     _wiekszy = Decimal.Round(_wiekszy, 3);
                     try
                     {
@@ -1632,9 +1668,15 @@ namespace ZenriBex
                     if (mniejszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                     {
 
-                        string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Length - 1, 1).ToString().Trim();
+                        string znak = mniejszy_box.Text.Trim().Substring(mniejszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
                         string _wartoscmniejszy = mniejszy_box.Text.Trim();
-                        Decimal _mniejszy = Decimal.Parse(_wartoscmniejszy.Replace(".", ","));
+                        Decimal _mniejszy;
+                        if (!Decimal.TryParse(_wartoscmniejszy.Replace(".", ","), out _mniejszy))
+                        {
+                            _filter = "";
+                            MessageBox.Show(this, "Nieprawidłowe dane");
+                            return;
+                        }
                         _mniejszy = Decimal.Round(_mniejszy, 3);
 
                         try
@@ -1669,10 +1711,16 @@ namespace ZenriBex
                     else if (wiekszy_box.Text.Trim().Replace(Environment.NewLine, "").Trim() != "" && _dataColumn != null)
                     {
 
-                        string znak = wiekszy_box.Text.Trim().Substring(wiekszy_box.Text.Length - 1, 1).ToString().Trim();
+                        string znak = wiekszy_box.Text.Trim().Substring(wiekszy_box.Text.Trim().Length - 1, 1).ToString().Trim();
                         string _wartoscwiekszy = wiekszy_box.Text.Trim();
 
-                        Decimal _wiekszy = Decimal.Parse(_wartoscwiekszy.Replace(".", ","));
+                        Decimal _wiekszy;
+                        if (!Decimal.TryParse(_wartoscwiekszy.Replace(".", ","), out _wiekszy))
+                        {
+                            _filter = "";
+                            MessageBox.Show(this, "Nieprawidłowe dane");
+                            return;
+                        }
                         _wiekszy = Decimal.Round(_wiekszy, 3);
                         try
                         {
@@ -1854,12 +1902,12 @@ namespace ZenriBex
                         {
                             if (znakPierwszy == '<') 
                             {
-                                setFilter(_dataColumn + " LIKE '%" + _wartosc + "'");
+                                setFilter(_dataColumn + " LIKE '%" + _wartosc.Replace("'", "''") + "'");
                                 wiekszy_box.Text = _wartosc;
                             }
                             else
                             {
-                                setFilter(_dataColumn + " LIKE '" + _wartosc + "%'");
+                                setFilter(_dataColumn + " LIKE '" + _wartosc.Replace("'", "''") + "%'");
                                 mniejszy_box.Text = _wartosc;
                             }
                         }
@@ -1874,7 +1922,7 @@ namespace ZenriBex
 
                         foreach (string v in _wartosc.Split('*'))
                         {
-                            teststr = teststr + " AND " + _dataColumn + " LIKE '%" + v + "%'";
+                            teststr = teststr + " AND " + _dataColumn + " LIKE '%" + v.Replace("'", "''") + "%'";
 
                         }
                         setFilter(teststr.Remove(0, 5));
@@ -2277,8 +2325,7 @@ namespace ZenriBex
                 {
                     setFilter(_dataColumn + " = #" + box1.Text.ToString() + "#");
 
-                    Text = _filter.Replace(Environment.NewLine, "");
-                    Text = "=" + mniejszy_box.Text.ToString();
+                    Text = box1.Text.Replace(Environment.NewLine, "");
 
                 }
             }
