@@ -431,6 +431,7 @@ namespace SytaVo.SQL
             _rabat = kontrahent._rabat;
             Cennik_rodzaj_id = kontrahent.Cennik_rodzaj_id;
             _opis = kontrahent._opis;
+            Czy_opis_fv = kontrahent.Czy_opis_fv;
             Uwagi = kontrahent.Uwagi;
             Czy_uwaga = kontrahent.Czy_uwaga;
             _konto = kontrahent._konto;
