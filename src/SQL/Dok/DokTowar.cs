@@ -58,7 +58,7 @@ namespace SytaVo.SQL.Dok
                 sqlCommand.Transaction = transakcja;
                 sqlCommand.Parameters.AddWithValue("@towar_id", towar_id);
                 sqlCommand.Parameters.AddWithValue("@usr_id", usr_id);
-                sqlCommand.Parameters.AddWithValue("@czy_towar", czy_towar);
+                sqlCommand.Parameters.AddWithValue("@czy_towar", czy_towar.HasValue ? (object)czy_towar.Value : System.DBNull.Value);
                 sqlCommand.Parameters.AddWithValue("@rodzaj_id", rodzaj_id);
                 sqlCommand.Parameters.AddWithValue("@cennik_rodzaj_id", cennik_rodzaj_id);
                 sqlCommand.Parameters.AddWithValue("@kontrahent_id", kontrahent_id);
