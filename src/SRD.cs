@@ -36,14 +36,14 @@ namespace SytaVo.SQL
                 {
                     adapter.Fill(dt_wyniki);
                 }
-                symbol = (string)command.Parameters["@symbol"].Value;
-                usr_nazwa = (string)command.Parameters["@usr_nazwa"].Value;
-                k_nazwa1 = (string)command.Parameters["@k_nazwa1"].Value;
-                k_nazwa2 = (string)command.Parameters["@k_nazwa2"].Value;
-                k_nip = (string)command.Parameters["@k_nip"].Value;
-                k_adres = (string)command.Parameters["@k_adres"].Value;
+                symbol = command.Parameters["@symbol"].Value as string;
+                usr_nazwa = command.Parameters["@usr_nazwa"].Value as string;
+                k_nazwa1 = command.Parameters["@k_nazwa1"].Value as string;
+                k_nazwa2 = command.Parameters["@k_nazwa2"].Value as string;
+                k_nip = command.Parameters["@k_nip"].Value as string;
+                k_adres = command.Parameters["@k_adres"].Value as string;
                 platnosc_typ_id = (long)command.Parameters["@platnosc_typ_id"].Value;
-                platnosc = (string)command.Parameters["@platnosc"].Value;
+                platnosc = command.Parameters["@platnosc"].Value as string;
                 return dt_wyniki;
             }
 
@@ -82,16 +82,17 @@ namespace SytaVo.SQL
                 {
                     adapter.Fill(dt_wyniki);
                 }
-                symbol = (string)command.Parameters["@symbol"].Value;
-                usr_nazwa = (string)command.Parameters["@usr_nazwa"].Value;
-                k_nazwa1 = (string)command.Parameters["@k_nazwa1"].Value;
-                k_nazwa2 = (string)command.Parameters["@k_nazwa2"].Value;
-                k_nip = (string)command.Parameters["@k_nip"].Value;
-                k_adres = (string)command.Parameters["@k_adres"].Value;
+                symbol = command.Parameters["@symbol"].Value as string;
+                usr_nazwa = command.Parameters["@usr_nazwa"].Value as string;
+                k_nazwa1 = command.Parameters["@k_nazwa1"].Value as string;
+                k_nazwa2 = command.Parameters["@k_nazwa2"].Value as string;
+                k_nip = command.Parameters["@k_nip"].Value as string;
+                k_adres = command.Parameters["@k_adres"].Value as string;
                 platnosc_typ_id = (long)command.Parameters["@platnosc_typ_id"].Value;
-                platnosc = (string)command.Parameters["@platnosc"].Value;
-                platnosc_data = (DateTime)command.Parameters["@platnosc_data"].Value;
-                stopka = (string)command.Parameters["@stopka"].Value;
+                platnosc = command.Parameters["@platnosc"].Value as string;
+                if (command.Parameters["@platnosc_data"].Value is DateTime)
+                    platnosc_data = (DateTime)command.Parameters["@platnosc_data"].Value;
+                stopka = command.Parameters["@stopka"].Value as string;
                 return dt_wyniki;
             }
 
