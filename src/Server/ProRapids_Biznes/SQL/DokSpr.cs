@@ -343,7 +343,7 @@ namespace SytaVo.SQL
 				command.CommandText = "pDokSpr_add_zal";
 				command.Transaction = transakcja;
 				
-				command.Parameters.AddWithValue("@brutto", brutto).Direction = ParameterDirection.Output;
+				command.Parameters.Add("@brutto", SqlDbType.Money).Direction = ParameterDirection.Output;
 				command.Parameters.AddWithValue("@usr_ins", usr_ins);
 				command.Parameters.AddWithValue("@usr_id", usr_id);
 				if(DokZal != null && DokZal.Count > 0)
@@ -1098,7 +1098,7 @@ namespace SytaVo.SQL
 				
 				command.Parameters.AddWithValue("@kontrahent_id", kontrahent_id);
 				command.Parameters.AddWithValue("@towar_id", towar_id);
-				command.Parameters.Add("@rabat", SqlDbType.Decimal);
+				command.Parameters.Add("@rabat", SqlDbType.Money);
 				command.Parameters["@rabat"].Direction = ParameterDirection.Output;
 				using(SqlDataReader reader = command.ExecuteReader())
 				{
