@@ -1375,7 +1375,7 @@ namespace SytaVo.SQL
             using (SqlCommand cmd = connection.CreateCommand())
             {
                 cmd.CommandText = @"
-SELECT ISNULL((SELECT MAX(CASE WHEN ISNUMERIC(konto) = 1 THEN CAST(konto as bigint) ELSE 0 END) FROM MtwKarta), 0) + 1";
+SELECT ISNULL((SELECT MAX(CASE WHEN ISNUMERIC(konto) = 1 AND LTRIM(RTRIM(konto)) NOT LIKE '%[^0-9]%' THEN CAST(konto as bigint) ELSE 0 END) FROM MtwKarta), 0) + 1";
                 cmd.Transaction = transakcja;
 
                 konto = cmd.ExecuteScalar().ToString();
