@@ -122,7 +122,7 @@ namespace ZenriBex
                         //znajdz nastepny @ i wybierz do niego
                         int dlugosc = 2;
                         int indeks = this._parentTextBox.SelectionStart;
-                        for (; indeks <= _parentTextBox.TextLength; indeks++)
+                        for (; indeks < _parentTextBox.TextLength; indeks++)
                         {
                             if (this._parentTextBox.Text[indeks] == '@')
                             {
@@ -178,7 +178,7 @@ namespace ZenriBex
                         }
 
                         indeks1 = indeks;
-                        for (; indeks <= _parentTextBox.TextLength; indeks++)
+                        for (; indeks < _parentTextBox.TextLength; indeks++)
                         {
                             if (this._parentTextBox.Text[indeks] == '@')
                             {
@@ -235,7 +235,7 @@ namespace ZenriBex
                             }
 
                             indeks1 = indeks;
-                            for (; indeks <= _parentTextBox.TextLength; indeks++)
+                            for (; indeks < _parentTextBox.TextLength; indeks++)
                             {
                                 if (this._parentTextBox.Text[indeks] == '@')
                                 {
@@ -301,7 +301,7 @@ namespace ZenriBex
                         {
                             int dlugosc = 2;
                             int indeks = this._parentTextBox.SelectionStart;
-                            for (; indeks <= _parentTextBox.TextLength; indeks++)
+                            for (; indeks < _parentTextBox.TextLength - 1; indeks++)
                             {//szuka następnego znaku (@)
                                 if (this._parentTextBox.Text[indeks + 1] == '@')
                                 {
