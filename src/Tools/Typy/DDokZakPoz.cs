@@ -630,6 +630,7 @@ namespace SytaVo.SQL.Typy
             , _cecha = this._cecha
             , _cechad = this._cechad
             , _opis_id = this._opis_id
+            , _koszty_wsp = this._koszty_wsp
             , _konto = this._konto
             , _dane = this._dane
             };
