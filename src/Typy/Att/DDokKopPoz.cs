@@ -273,7 +273,7 @@ namespace SytaVo.SQL.Typy
 						case "towar":
 							OD_towar = (Int32)drow[1];
 							break;
-						case "symbol":
+						case "data":
 							OD_data = (Int32)drow[1];
 							break;
 						case "ilosc":
@@ -384,8 +384,10 @@ namespace SytaVo.SQL.Typy
 					_dokNag_id = this._dokNag_id,
 					_dokPoz_id = this._dokPoz_id,
 					_dokPoz_id_nad = this._dokPoz_id_nad,
+					_data = this._data,
 					_ilosc = this._ilosc,
 					_jm_id = this._jm_id,
+					_jm = this._jm,
 					_nrPoz = this._nrPoz,
 					_opis = this._opis,
 					_towar = this._towar,
