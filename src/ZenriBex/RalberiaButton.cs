@@ -275,6 +275,7 @@ namespace ZenriBex
                     g.DrawString(TextDescription, miniFont, brush, 10, (Height - textSize.Height - textDesSize.Height) / 2 + textSize.Height, format);
                 }
             }
+            miniFont.Dispose();
         }
 
         protected override void OnPaintBackground(PaintEventArgs pevent)
