@@ -63,6 +63,8 @@ namespace ZenriBex
 
         protected override object SetItems(object editValue, object[] value)
         {
+            object result = base.SetItems(editValue, value);
+
             var mic = editValue as RalberiaMenuItemCollection;
             if (mic != null && mic.Owner != null)
             {
@@ -76,7 +78,7 @@ namespace ZenriBex
             }
 
 
-            return base.SetItems(editValue, value);
+            return result;
         }
     }
 }
