@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -107,14 +108,14 @@ SELECT s.host_name--, l.*, s.program_name
 FROM sys.dm_tran_locks l
 INNER JOIN sys.dm_exec_sessions s ON l.request_session_id = s.session_id
 WHERE l.resource_database_id = DB_ID()
-    AND l.resource_description like N'%[' + @Resource + N']%'
+    AND CHARINDEX(N'[' + @Resource + N']', l.resource_description) > 0
     AND l.request_owner_type = UPPER(@LockOwner)";
                 command.Transaction = transaction;
                 command.Parameters.AddWithValue("@Resource", resource);
                 command.Parameters.AddWithValue("@LockOwner", lockOwner.ToString());
 
                 command.ExecuteNonQuery();
-                return command.ExecuteScalar().ToString();
+                return Convert.ToString(command.ExecuteScalar());
             }
         }
     }
