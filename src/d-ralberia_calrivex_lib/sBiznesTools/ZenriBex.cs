@@ -81,7 +81,7 @@ namespace ZenriBex
             get { return szerokosc; }
             set {
                 szerokosc = value;
-                if (szerokosc != 100)
+                if (szerokosc != 100 && treeView.Columns.Count > 0)
                 {
                     treeView.Columns[0].Width = szerokosc;
                 }               
@@ -134,6 +134,7 @@ namespace ZenriBex
         }
 
         private bool readonl;
+        private TransparentLabel readOnlyLabel;
 
         /// <summary>
         /// To retrieve or hide the cursor in ComboBox.
@@ -268,7 +269,8 @@ namespace ZenriBex
             set
             {
                 _datasource = value;
-                this.BuildTree();
+                if (_datasource != null)
+                    this.BuildTree();
             }
         }
 
@@ -414,12 +416,15 @@ namespace ZenriBex
         {
             if (readonl)
             {
-                TransparentLabel tl = new TransparentLabel();
+                if (readOnlyLabel == null)
+                    readOnlyLabel = new TransparentLabel();
+                TransparentLabel tl = readOnlyLabel;
                 Point _p = this.Location; _p.X = _p.X + (this.Width - 17);
                 tl.Location = _p;
                 Size _s = new Size(this.Size.Width - (this.Size.Width - 17), this.Height);
                 tl.Size = _s;
-                this.Parent.Controls.Add(tl);
+                if (!this.Parent.Controls.Contains(tl))
+                    this.Parent.Controls.Add(tl);
                 this.SendToBack();
             }
             else
@@ -438,6 +443,7 @@ namespace ZenriBex
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
+            base.OnKeyPress(e);
             if (readonl)
             {
                 e.Handled = true;
