@@ -84,7 +84,7 @@ namespace JalvaDex.Primitives
                     @"/reference:C:\Windows\Microsoft.NET\Framework\v2.0.50727\System.Data.dll " +
                     @"/reference:C:\Windows\Microsoft.NET\Framework\v2.0.50727\System.Xml.dll " +
                     @"/reference:C:\Windows\Microsoft.NET\Framework\v2.0.50727\System.Windows.Forms.dll " +
-                    @"/debug:pdbonly /filealign:512 /optimize+ /out:" + output + ".exe /target:winexe /utf8output";
+                    @"/debug:pdbonly /filealign:512 /optimize+ /out:""" + output + @".exe"" /target:winexe /utf8output";
 
                 foreach (string s in UpgradeScripts)
                 {
@@ -132,8 +132,8 @@ namespace JalvaDex.Primitives
                     cs.StartInfo.RedirectStandardOutput = true;
                     cs.StartInfo.CreateNoWindow = true;
                     cs.Start();
-                    cs.WaitForExit();
                     string csc_out = cs.StandardOutput.ReadToEnd().Replace("\r\r\n\r\r\nThis compiler is provided as part of the Microsoft (R) .NET Framework, but only supports language versions up to C# 5, which is no longer the latest version. For compilers that support newer versions of the C# programming language, see http://go.microsoft.com/fwlink/?LinkID=533240", "");
+                    cs.WaitForExit();
 
                     if (string.IsNullOrEmpty(csc_out) == false)
                     {
