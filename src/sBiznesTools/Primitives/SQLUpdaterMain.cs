@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace JalvaDex.Primitives
 {
@@ -114,7 +115,11 @@ namespace JalvaDex.Primitives
 
         private String[] SplitScript(String script)
         {
-            return script.Split(new String[] { Environment.NewLine + "GO" }, StringSplitOptions.RemoveEmptyEntries);
+            var batches = new List<String>();
+            foreach (var batch in Regex.Split(script, @"^[ \t]*GO[ \t]*(?:--[^\r\n]*)?\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                if (!String.IsNullOrWhiteSpace(batch))
+                    batches.Add(batch);
+            return batches.ToArray();
         }
     }
 }
