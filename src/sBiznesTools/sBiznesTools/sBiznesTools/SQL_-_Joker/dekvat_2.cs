@@ -112,11 +112,11 @@ WHERE tabela = 'DekVat_19' AND dekvat_id = @dekvat_id";
                 command.Parameters.AddWithValue("@rok", rok);
                 command.Parameters.AddWithValue("@okres", okres);
                 command.Parameters.AddWithValue("@numer", numer);
-                command.Parameters.AddWithValue("@P001", P001);
-                command.Parameters.AddWithValue("@P006", P006);
+                command.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
                 command.Parameters.AddWithValue("@P007", P007);
                 command.Parameters.AddWithValue("@P008", P008);
-                command.Parameters.AddWithValue("@P009", P009);
+                command.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
 
                 if (P010 != null)
                     command.Parameters.AddWithValue("@P010", P010);
@@ -338,14 +338,14 @@ WHERE tabela = 'DekVat_19' AND dekvat_id = @dekvat_id";
                 command.Parameters.AddWithValue("@P067", P067);
                 command.Parameters.AddWithValue("@P068", P068);
                 command.Parameters.AddWithValue("@P069", P069);
-                command.Parameters.AddWithValue("@P070", P070);
-                command.Parameters.AddWithValue("@P071", P071);
-                command.Parameters.AddWithValue("@P072", P072);
-                command.Parameters.AddWithValue("@P073", P073);
+                command.Parameters.AddWithValue("@P070", (object)P070 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P071", (object)P071 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P072", (object)P072 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P073", (object)P073 ?? DBNull.Value);
                 command.Parameters.AddWithValue("@P074", P074);
-                command.Parameters.AddWithValue("@przyczyna", przyczyna);
-                command.Parameters.AddWithValue("@vatzd", vatzd);
-                command.Parameters.AddWithValue("@vatzd_kod", vatzd_kod);
+                command.Parameters.AddWithValue("@przyczyna", (object)przyczyna ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzd", (object)vatzd ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzd_kod", (object)vatzd_kod ?? DBNull.Value);
                 command.Parameters.AddWithValue("@data_ins", data_ins);
 
                 using (SqlDataReader reader = command.ExecuteReader())
