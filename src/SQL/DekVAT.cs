@@ -109,11 +109,11 @@ WHERE tabela = 'DekVat_17' AND dekvat_id = @dekvat_id";
                 cmd.Parameters.AddWithValue("@rok", rok);
                 cmd.Parameters.AddWithValue("@okres", okres);
                 cmd.Parameters.AddWithValue("@numer", numer);
-                cmd.Parameters.AddWithValue("@P001", P001);
-                cmd.Parameters.AddWithValue("@P006", P006);
+                cmd.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@P007", P007);
                 cmd.Parameters.AddWithValue("@P008", P008);
-                cmd.Parameters.AddWithValue("@P009", P009);
+                cmd.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
 
             
                 if (P010 != null)
@@ -540,17 +540,17 @@ WHERE tabela = 'DekVat_17' AND dekvat_id = @dekvat_id";
                 cmd.Parameters.AddWithValue("@P067", P067);
                 cmd.Parameters.AddWithValue("@P068", P068);
                 cmd.Parameters.AddWithValue("@P069", P069);
-                cmd.Parameters.AddWithValue("@P070", P070);
-                cmd.Parameters.AddWithValue("@P071", P071);
-                cmd.Parameters.AddWithValue("@P073", P073);
+                cmd.Parameters.AddWithValue("@P070", (object)P070 ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@P071", (object)P071 ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@P073", (object)P073 ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@P074", P074);
-                cmd.Parameters.AddWithValue("@przyczyna", przyczyna);
-                cmd.Parameters.AddWithValue("@vatzd", vatzd);
-                cmd.Parameters.AddWithValue("@vatzd_kod", vatzd_kod);
-                cmd.Parameters.AddWithValue("@vatzt", vatzt);
-                cmd.Parameters.AddWithValue("@vatzt_kod", vatzt_kod);
-                cmd.Parameters.AddWithValue("@vatzz", vatzz);
-                cmd.Parameters.AddWithValue("@vatzz_kod", vatzz_kod);
+                cmd.Parameters.AddWithValue("@przyczyna", (object)przyczyna ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzd", (object)vatzd ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzd_kod", (object)vatzd_kod ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzt", (object)vatzt ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzt_kod", (object)vatzt_kod ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzz", (object)vatzz ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@vatzz_kod", (object)vatzz_kod ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@data_ins", data_ins);
                 using (SqlDataReader sdr = cmd.ExecuteReader())
                 {

@@ -107,11 +107,11 @@ WHERE tabela = 'DekVat_21' AND dekvat_id = @dekvat_id";
                 cmd.Parameters.AddWithValue("@rok", rok);
                 cmd.Parameters.AddWithValue("@okres", okres);
                 cmd.Parameters.AddWithValue("@numer", numer);
-                cmd.Parameters.AddWithValue("@P001", P001);
-                cmd.Parameters.AddWithValue("@P006", P006);
+                cmd.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@P007", P007);
                 cmd.Parameters.AddWithValue("@P008", P008);
-                cmd.Parameters.AddWithValue("@P009", P009);
+                cmd.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
 
                 if (P010.HasValue)
                     cmd.Parameters.AddWithValue("@P010", P010);
@@ -375,7 +375,7 @@ WHERE tabela = 'DekVat_21' AND dekvat_id = @dekvat_id";
                 else
                     cmd.Parameters.AddWithValue("@P069", DBNull.Value);
 
-                cmd.Parameters.AddWithValue("@przyczyna", przyczyna);
+                cmd.Parameters.AddWithValue("@przyczyna", (object)przyczyna ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@data_ins", data_ins);
 
                 using (SqlDataReader dr = cmd.ExecuteReader())

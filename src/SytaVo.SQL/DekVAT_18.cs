@@ -110,11 +110,11 @@ WHERE tabela = 'DekVat_18' AND dekvat_id = @dekvat_id";
                 command.Parameters.AddWithValue("@rok", rok);
                 command.Parameters.AddWithValue("@okres", okres);
                 command.Parameters.AddWithValue("@numer", numer);
-                command.Parameters.AddWithValue("@P001", P001);
-                command.Parameters.AddWithValue("@P006", P006);
+                command.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
                 command.Parameters.AddWithValue("@P007", P007);
                 command.Parameters.AddWithValue("@P008", P008);
-                command.Parameters.AddWithValue("@P009", P009);
+                command.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
 				if (P010.HasValue)
 				{
 					command.Parameters.AddWithValue("@P010", P010);
@@ -548,19 +548,19 @@ WHERE tabela = 'DekVat_18' AND dekvat_id = @dekvat_id";
                 command.Parameters.AddWithValue("@P069", P069);
                 command.Parameters.AddWithValue("@P070", P070);
                 command.Parameters.AddWithValue("@P071", P071);
-                command.Parameters.AddWithValue("@P072", P072);
-                command.Parameters.AddWithValue("@P073", P073);
-                command.Parameters.AddWithValue("@P074", P074);
-                command.Parameters.AddWithValue("@P075", P075);
+                command.Parameters.AddWithValue("@P072", (object)P072 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P073", (object)P073 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P074", (object)P074 ?? DBNull.Value);
+                command.Parameters.AddWithValue("@P075", (object)P075 ?? DBNull.Value);
                 command.Parameters.AddWithValue("@P076", P076);
 
-                command.Parameters.AddWithValue("@przyczyna", przyczyna);
-                command.Parameters.AddWithValue("@vatzd", vatzd);
-                command.Parameters.AddWithValue("@vatzd_kod", vatzd_kod);
-                command.Parameters.AddWithValue("@vatzt", vatzt);
-                command.Parameters.AddWithValue("@vatzt_kod", vatzt_kod);
-                command.Parameters.AddWithValue("@vatzz", vatzz);
-                command.Parameters.AddWithValue("@vatzz_kod", vatzz_kod);
+                command.Parameters.AddWithValue("@przyczyna", (object)przyczyna ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzd", (object)vatzd ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzd_kod", (object)vatzd_kod ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzt", (object)vatzt ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzt_kod", (object)vatzt_kod ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzz", (object)vatzz ?? DBNull.Value);
+                command.Parameters.AddWithValue("@vatzz_kod", (object)vatzz_kod ?? DBNull.Value);
                 command.Parameters.AddWithValue("@data_ins", data_ins);
 
 

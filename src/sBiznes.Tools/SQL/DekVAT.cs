@@ -94,11 +94,11 @@ WHERE dekvat_id = @dekvat_id";
 				cmd.Parameters.AddWithValue("@rok", rok);
 				cmd.Parameters.AddWithValue("@okres", okres);
 				cmd.Parameters.AddWithValue("@numer", numer);
-				cmd.Parameters.AddWithValue("@P001", P001);
-				cmd.Parameters.AddWithValue("@P006", P006);
+				cmd.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+				cmd.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
 				cmd.Parameters.AddWithValue("@P007", P007);
 				cmd.Parameters.AddWithValue("@P008", P008);
-				cmd.Parameters.AddWithValue("@P009", P009);
+				cmd.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
 				if (P010 != null)
 					cmd.Parameters.AddWithValue("@P010", P010);
 				else
@@ -304,12 +304,12 @@ WHERE dekvat_id = @dekvat_id";
 				cmd.Parameters.AddWithValue("@P065", P065);
 				cmd.Parameters.AddWithValue("@P066", P066);
 				if (P067 != null)
-					cmd.Parameters.AddWithValue("@P067", P067);
+					cmd.Parameters.AddWithValue("@P067", (object)P067 ?? DBNull.Value);
 				else
 					cmd.Parameters.AddWithValue("@P067", DBNull.Value);
-				cmd.Parameters.AddWithValue("@P068", P068);
-				cmd.Parameters.AddWithValue("@P069", P069);
-				cmd.Parameters.AddWithValue("@P071", P071);
+				cmd.Parameters.AddWithValue("@P068", (object)P068 ?? DBNull.Value);
+				cmd.Parameters.AddWithValue("@P069", (object)P069 ?? DBNull.Value);
+				cmd.Parameters.AddWithValue("@P071", (object)P071 ?? DBNull.Value);
 				cmd.Parameters.AddWithValue("@P072", P072);
 				cmd.Parameters.AddWithValue("@data_ins", data_ins);
 				using (var rdr = cmd.ExecuteReader())

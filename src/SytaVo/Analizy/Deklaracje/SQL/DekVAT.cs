@@ -105,11 +105,11 @@ WHERE tabela = 'DekVat_20' AND dekvat_id = @dekvat_id";
                 polecenie.Parameters.AddWithValue("@rok", rok);
                 polecenie.Parameters.AddWithValue("@okres", okres);
                 polecenie.Parameters.AddWithValue("@numer", numer);
-                polecenie.Parameters.AddWithValue("@P001", P001);
-                polecenie.Parameters.AddWithValue("@P006", P006);
+                polecenie.Parameters.AddWithValue("@P001", (object)P001 ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@P006", (object)P006 ?? DBNull.Value);
                 polecenie.Parameters.AddWithValue("@P007", P007);
                 polecenie.Parameters.AddWithValue("@P008", P008);
-                polecenie.Parameters.AddWithValue("@P009", P009);
+                polecenie.Parameters.AddWithValue("@P009", (object)P009 ?? DBNull.Value);
                 if (P010 != null)
                 {
                     polecenie.Parameters.AddWithValue("@P010", P010);
@@ -543,15 +543,15 @@ WHERE tabela = 'DekVat_20' AND dekvat_id = @dekvat_id";
                 polecenie.Parameters.AddWithValue("@P068", P068);
                 polecenie.Parameters.AddWithValue("@P069", P069);
                 polecenie.Parameters.AddWithValue("@P070", P070);
-                polecenie.Parameters.AddWithValue("@P071", P071);
-                polecenie.Parameters.AddWithValue("@P072", P072);
-                polecenie.Parameters.AddWithValue("@P073", P073);
-                polecenie.Parameters.AddWithValue("@P074", P074);
+                polecenie.Parameters.AddWithValue("@P071", (object)P071 ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@P072", (object)P072 ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@P073", (object)P073 ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@P074", (object)P074 ?? DBNull.Value);
                 polecenie.Parameters.AddWithValue("@P075", P075);
                 
-                polecenie.Parameters.AddWithValue("@przyczyna", przyczyna);
-                polecenie.Parameters.AddWithValue("@vatzd", vatzd);
-                polecenie.Parameters.AddWithValue("@vatzd_kod", vatzd_kod);
+                polecenie.Parameters.AddWithValue("@przyczyna", (object)przyczyna ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@vatzd", (object)vatzd ?? DBNull.Value);
+                polecenie.Parameters.AddWithValue("@vatzd_kod", (object)vatzd_kod ?? DBNull.Value);
                 polecenie.Parameters.AddWithValue("@data_ins", data_ins);
                 
                 using (SqlDataReader dr = polecenie.ExecuteReader())
