@@ -145,7 +145,7 @@ namespace sBiznes.SQL
                 command.Parameters["@status"].Direction = ParameterDirection.Output;
                 command.Parameters.Add("@info", SqlDbType.VarChar, 250);
                 command.Parameters["@info"].Direction = ParameterDirection.Output;
-                command.Parameters.Add("@ilosc", SqlDbType.Decimal);
+                command.Parameters.Add("@ilosc", SqlDbType.Money);
                 command.Parameters["@ilosc"].Direction = ParameterDirection.Output;
 
                 using (SqlDataReader sqlReader = command.ExecuteReader())
