@@ -814,7 +814,7 @@ namespace SytaVo.SQL
 @"
 SELECT MAX(CAST(kodplu as bigint)) + 1
 FROM dbo.Towar
-WHERE ISNUMERIC(kodplu) = 1 AND LEN(kodplu) < 8";
+WHERE ISNUMERIC(kodplu) = 1 AND LTRIM(RTRIM(kodplu)) NOT LIKE '%[^0-9]%' AND LEN(kodplu) < 8";
                 command.Transaction = transakcja;
                 object value = command.ExecuteScalar();
                 if (value is long)
