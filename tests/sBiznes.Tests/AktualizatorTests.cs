@@ -63,6 +63,15 @@ namespace sBiznes.Tests
         }
 
         [Fact]
+        public void Skrypt_DzielonyNaLiniiGoPisanejMalymiLiterami()
+        {
+            SQLUpdaterData skrypt = new SQLUpdaterData();
+            skrypt.Scripts.Add("Strefa.sql", "CREATE TABLE dbo.Strefa (nazwa varchar(50) NULL)" + Environment.NewLine + "go" + Environment.NewLine +
+                "INSERT INTO dbo.Strefa (nazwa) VALUES ('A1')");
+            Assert.Equal(new[] { 50, 100, 100 }, Wykonaj(skrypt));
+        }
+
+        [Fact]
         public void Aktualizacja_SprawdzenieOdmawia_BladPaczkiNazywaBaze()
         {
             Wykonaj(Do("1.0.0"));

@@ -78,6 +78,10 @@ namespace sBiznes.Tests
 
                 Kliknij(drzewo, stary.Bounds);
                 Assert.Equal("Hala", drzewo.SelectedNode.Text);
+
+                // Tablica (bez IBindingList), dzieci przed rodzicami.
+                drzewo.DataSource = Pozycje().Reverse().ToArray();
+                Assert.Equal("Firma(Stary magazyn,Magazyn(Hala))", Drzewo(drzewo.Nodes));
             });
         }
 
@@ -129,6 +133,7 @@ namespace sBiznes.Tests
                 combo.SelectedValue = 4;
                 RozwinJakWindows(combo);
                 Assert.True(drzewo.Parent.Visible);
+                Assert.Equal(100, drzewo.Height);
                 Assert.Equal("Hala", drzewo.SelectedNode.Text);
 
                 Kliknij(drzewo, drzewo.Nodes[0].Nodes[1].Bounds);
@@ -143,6 +148,9 @@ namespace sBiznes.Tests
                 combo.ReadOnly = true;
                 RozwinJakWindows(combo);
                 Assert.False(drzewo.Parent.Visible);
+
+                combo.DataSource = new BindingList<Pozycja>(Pozycje().Reverse().ToList());
+                Assert.Equal("Firma(Stary magazyn,Magazyn(Hala))", Drzewo(drzewo.Nodes));
             });
         }
 
@@ -160,10 +168,11 @@ namespace sBiznes.Tests
                 tabela.Rows.Add("Mazowieckie", 1, 2, true);
                 tabela.Rows.Add("Warszawa", 2, 3, true);
                 tabela.Rows.Add("Stare woj.", 1, 4, false);
-                TreeGridViewCombo combo = new TreeGridViewCombo { DisplayMember = "Nazwa", ValueMember = "Id", ValueParentMember = "Rodzic", AktywnyMember = "Aktywny", Width = 200 };
+                TreeGridViewCombo combo = new TreeGridViewCombo { DisplayMember = "Nazwa", ValueMember = "Id", ValueParentMember = "Rodzic", AktywnyMember = "Aktywny", Width = 200, SzerokoscDrzewka = 150 };
                 forma.Controls.Add(combo);
                 combo.DataSource = tabela;
                 TreeGridView siatka = combo.WyciagTreeGridView;
+                Assert.Equal(150, siatka.Columns[0].Width);
 
                 combo.SelectedValue = 3;
                 Assert.Equal("Warszawa", combo.Text);
@@ -253,6 +262,11 @@ namespace sBiznes.Tests
 
                 combo.ReadOnly = false;
                 Assert.Empty(forma.Controls.OfType<TransparentLabel>());
+
+                // Projektant ustawia ReadOnly, zanim doda kontrolkę do formy.
+                RalberiaCombo zProjektanta = new RalberiaCombo { ReadOnly = true };
+                forma.Controls.Add(zProjektanta);
+                Assert.Equal(SystemColors.Control, ((ComboBox)zProjektanta).BackColor);
             });
         }
 
@@ -295,6 +309,16 @@ namespace sBiznes.Tests
                 Assert.Equal("@nazwisko@", pole.SelectedText);
                 Klawisz(pole, Keys.Delete);
                 Assert.Equal("Szanowny Pan  Kowalski", pole.Text);
+
+                // @ bez zamykającego @: Backspace za nim i Delete w środku nie wychodzą poza tekst.
+                pole.Text = "Pan @ab";
+                pole.Select(5, 0);
+                Pisz(pole, "\b");
+                Assert.Equal("@ab", pole.SelectedText);
+                pole.Select(6, 0);
+                Klawisz(pole, Keys.Delete);
+                Assert.Equal("@ab", pole.SelectedText);
+                Assert.Equal("Pan @ab", pole.Text);
             });
         }
     }

@@ -85,6 +85,8 @@ namespace sBiznes.Tests
                 Assert.Equal("Nazwisko LIKE 'Kow%'", Wpisz(filtr, ">Kow"));
                 Assert.Equal("Nazwisko LIKE '%ski'", Wpisz(filtr, "<ski"));
                 Assert.Equal("Nazwisko LIKE '%an%' AND Nazwisko LIKE '%ski%'", Wpisz(filtr, "an*ski"));
+                Assert.Equal("Nazwisko LIKE '%O''Brien%'", Wpisz(filtr, "O'Brien"));
+                Assert.Equal("Nazwisko LIKE 'O''B%'", Wpisz(filtr, ">O'B"));
                 Assert.Equal("", Wpisz(filtr, ""));
             });
         }
@@ -176,6 +178,20 @@ namespace sBiznes.Tests
         }
 
         [Fact]
+        public void Filtr_DataWpisanaZatwierdzonaEnterem()
+        {
+            Testuj(forma =>
+            {
+                RalberiaGridFiltr data = Filtr(forma, "Data", Typ.data);
+                Pisz(Pole(data), "2024-03-20\r");
+                Assert.Equal("Data = #2024-03-20#", data.Filter);
+                Assert.Equal("2024-03-20", Pole(data).Text);
+                Pisz(Pole(data), "\r");
+                Assert.Equal("Data = #2024-03-20#", data.Filter);
+            });
+        }
+
+        [Fact]
         public void Filtr_OdrzucaLiteryWLiczbachINieprawidlowaKwote()
         {
             Testuj(forma =>
@@ -191,6 +207,12 @@ namespace sBiznes.Tests
 
                 List<string> komunikaty = Komunikaty(() => Pole(kwota).Text = "<abc");
                 Assert.Equal(new[] { "Nieprawidłowe dane" }, komunikaty);
+                Assert.Equal("", kwota.Filter);
+
+                Control[] kwoty = OtworzZakres(kwota);
+                Pisz(Pole(kwoty[0]), "-");
+                Pisz(Pole(kwoty[1]), "5");
+                Assert.Contains("Nieprawidłowe dane", Komunikaty(() => Pisz(Pole(kwoty[1]), "\r")));
                 Assert.Equal("", kwota.Filter);
             });
         }
