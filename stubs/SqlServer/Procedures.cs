@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server (TDS 7.4) for the sBiznes data-access code, not a database engine.
-// Stored procedures, served by the project's naming convention on table X (shared/notes/JOBS.md 4.1):
+// Stored procedures, served by the project's naming convention on table X:
 //   pX with an InputOutput `*_id` parameter sent non-NULL: 0 inserts a row with the next id (max+1) and
 //     returns it, another value updates that row (inserting it if missing). The row's columns are the
 //     input parameters (not pure outputs such as @blad/@info, not table-valued ones), typed as sent.

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (TDS 7.4) for the sBiznes data-access code, not a database engine.
-// Text SQL (batches and sp_executesql): a parser for the single-table statements the code sends
-// (shared/notes/TDS.md, Appendix A); SqlStatements.cs runs them. Keywords are case-insensitive, names may
+// Text SQL (batches and sp_executesql): a parser for the single-table statements the code sends;
+// SqlStatements.cs runs them. Keywords are case-insensitive, names may
 // be [bracketed] and prefixed by dbo., a table may have an alias. Supported:
 //   SELECT [TOP n] * | COUNT(*) | item, … [FROM T [alias]] [WHERE c] [ORDER BY col [ASC|DESC], …]
 //     (item: column, @param, literal, @@SPID, GETDATE())

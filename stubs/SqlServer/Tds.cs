@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (TDS 7.4) for the sBiznes data-access code, not a database engine.
 // TDS framing: messages cut into packets, and the little-endian reader and writer of their contents
-// (MS-TDS 2.2.3 and 2.2.7; the bytes Mono's client sends are in shared/notes/TDS.md, section 4).
+// (MS-TDS 2.2.3 and 2.2.7).
 using System;
 using System.IO;
 using System.Text;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 44: instalacja i aktualizacja bazy pakietem (tests/PakietAktualizacji) przez klasy aktualizatora.</summary>
+    /// <summary>Instalacja i aktualizacja bazy pakietem (tests/PakietAktualizacji) przez klasy aktualizatora.</summary>
     public class AktualizatorTests : TestWFolderze
     {
         readonly SQLUpdaterDataSBiznesProxy[] pakiet = SQLUpdaterDataSBiznesProxy.LoadFromAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PakietAktualizacji.dll"));

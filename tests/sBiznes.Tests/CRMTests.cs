@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 13: kontakty CRM i rejestr korespondencji.</summary>
+    /// <summary>Kontakty CRM i rejestr korespondencji.</summary>
     public class CRMTests
     {
         [Fact]

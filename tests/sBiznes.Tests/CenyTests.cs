@@ -5,7 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 15: ceny towarów i cenniki.</summary>
+    /// <summary>Ceny towarów i cenniki.</summary>
     public class CenyTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 28: deklaracje VAT-7 (wersje 12–21), VAT-27, VAT-UE i ich pliki XML.</summary>
+    /// <summary>Deklaracje VAT-7 (wersje 12–21), VAT-27, VAT-UE i ich pliki XML.</summary>
     public class DeklaracjeVatTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 33: schematy dekretacji i automaty księgujące (pozycje, zmienne).</summary>
+    /// <summary>Schematy dekretacji i automaty księgujące (pozycje, zmienne).</summary>
     public class DekretyAutomatyTests
     {
         [Fact]

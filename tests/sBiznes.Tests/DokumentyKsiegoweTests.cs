@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 32: dokumenty księgowe i ich pozycje, dzienniki, typy dokumentów, foldery, import dokumentów.</summary>
+    /// <summary>Dokumenty księgowe i ich pozycje, dzienniki, typy dokumentów, foldery, import dokumentów.</summary>
     public class DokumentyKsiegoweTests
     {
         [Fact]

@@ -41,7 +41,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
         }
     }
 
-    /// <summary>Job 18: bufor pozycji, metryki dokumentów.</summary>
+    /// <summary>Bufor pozycji, metryki dokumentów.</summary>
     [Collection("Slowniki w pamieci")]
     public class DokumentyTests
     {
@@ -98,7 +98,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
         }
     }
 
-    /// <summary>Job 18: ceny i wartości pozycji dokumentu (DDokPoz.Poz, dziedziczone przez DDokZakPoz.Poz).</summary>
+    /// <summary>Ceny i wartości pozycji dokumentu (DDokPoz.Poz, dziedziczone przez DDokZakPoz.Poz).</summary>
     [Collection("Slowniki w pamieci")]
     public class PozycjaDokumentuTests
     {
@@ -228,7 +228,7 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
         }
     }
 
-    /// <summary>Job 18: parametry tabelaryczne (TVP) strumieniują wiersze jako SqlDataRecord w kolejności kolumn typu w bazie.</summary>
+    /// <summary>Parametry tabelaryczne (TVP) strumieniują wiersze jako SqlDataRecord w kolejności kolumn typu w bazie.</summary>
     [Collection("Slowniki w pamieci")]
     public class ParametryTabelaryczneTests
     {

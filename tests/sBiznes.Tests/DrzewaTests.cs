@@ -10,7 +10,7 @@ using static sBiznes.Tests.Okno;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 40: drzewa z danych, combo z drzewem, combo z nieaktywnymi pozycjami, wstawianie @wartości@.</summary>
+    /// <summary>Drzewa z danych, combo z drzewem, combo z nieaktywnymi pozycjami, wstawianie @wartości@.</summary>
     [Collection("Okna")]
     public class DrzewaTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 26: rejestry VAT sprzedaży i zakupu, dokumenty wewnętrzne.</summary>
+    /// <summary>Rejestry VAT sprzedaży i zakupu, dokumenty wewnętrzne.</summary>
     public class EwidencjeVatTests
     {
         static readonly DateTime Luty = new DateTime(2024, 2, 12);

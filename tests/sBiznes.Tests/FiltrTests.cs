@@ -11,7 +11,7 @@ using Typ = ZenriBex.RalberiaGridFiltr.FiltrTyp;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 41: pole filtru kolumny RalberiaGridFiltr.</summary>
+    /// <summary>Pole filtru kolumny RalberiaGridFiltr.</summary>
     [Collection("Okna")]
     public class FiltrTests
     {

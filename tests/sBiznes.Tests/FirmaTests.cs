@@ -11,7 +11,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 6: dane własnej firmy (Firma*) i bazy firm (SysBaza).</summary>
+    /// <summary>Dane własnej firmy (Firma*) i bazy firm (SysBaza).</summary>
     public class FirmaTests
     {
         short blad = -1;

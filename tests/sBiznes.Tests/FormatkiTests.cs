@@ -11,7 +11,7 @@ using ZenriBex;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 3: rozmiary formatek, układ kolumn siatek, zapisane filtry, pomoc do pól i kolory.</summary>
+    /// <summary>Rozmiary formatek, układ kolumn siatek, zapisane filtry, pomoc do pól i kolory.</summary>
     public class FormatkiTests
     {
         short blad = -1;

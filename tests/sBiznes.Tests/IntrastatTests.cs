@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 30: deklaracje INTRASTAT, ich pozycje i słowniki kodów.</summary>
+    /// <summary>Deklaracje INTRASTAT, ich pozycje i słowniki kodów.</summary>
     public class IntrastatTests
     {
         static long Deklaracja(ZenriBex.RalberiaSQLConnection baza, long dekint_id, DateTime od, string miasto)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 17: inwentaryzacja magazynu.</summary>
+    /// <summary>Inwentaryzacja magazynu.</summary>
     public class InwentaryzacjaTests
     {
         [Fact]

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 29: pliki JPK: generowanie, import, wysyłka, status.</summary>
+    /// <summary>Pliki JPK: generowanie, import, wysyłka, status.</summary>
     public class JpkTests
     {
         [Fact]

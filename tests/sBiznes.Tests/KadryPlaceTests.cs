@@ -8,7 +8,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 37: pracownicy, słowniki kadrowe, PPK, import czasu pracy (RCP).</summary>
+    /// <summary>Pracownicy, słowniki kadrowe, PPK, import czasu pracy (RCP).</summary>
     public class KadryPlaceTests
     {
         static long Zatrudnij(ZenriBex.RalberiaSQLConnection baza, long pracownik_id, int nrewid, string nazwisko, string imie, DateTime? zatrudniony)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 23: kasy, rodzaje dokumentów kasowych i bankowych, wyciągi bankowe.</summary>
+    /// <summary>Kasy, rodzaje dokumentów kasowych i bankowych, wyciągi bankowe.</summary>
     public class KasyBankTests
     {
         [Fact]

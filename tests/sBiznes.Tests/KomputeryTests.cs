@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 10: stanowiska i podłączone urządzenia (drukarki fiskalne, czytniki, wagi, terminale).</summary>
+    /// <summary>Stanowiska i podłączone urządzenia (drukarki fiskalne, czytniki, wagi, terminale).</summary>
     public class KomputeryTests
     {
         short blad = -1;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 43: pliki konfiguracji połączenia config.prm.</summary>
+    /// <summary>Pliki konfiguracji połączenia config.prm.</summary>
     public class KonfiguracjaTests : TestWFolderze
     {
         [Fact]

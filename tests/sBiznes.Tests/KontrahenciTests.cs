@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 12: kontrahenci i ich podrekordy.</summary>
+    /// <summary>Kontrahenci i ich podrekordy.</summary>
     public class KontrahenciTests
     {
         static long Zapisz(ZenriBex.RalberiaSQLConnection baza, long id, string symbol, string nazwa, DateTime? dokument_data, long? odp)

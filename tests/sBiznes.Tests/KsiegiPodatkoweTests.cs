@@ -10,7 +10,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 27: księga przychodów i rozchodów, ewidencja przychodów, zaliczki na podatek, ZUS, skala podatkowa.</summary>
+    /// <summary>Księga przychodów i rozchodów, ewidencja przychodów, zaliczki na podatek, ZUS, skala podatkowa.</summary>
     public class KsiegiPodatkoweTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 42: pliki licencji i uprawnienia modułów.</summary>
+    /// <summary>Pliki licencji i uprawnienia modułów.</summary>
     public class LicencjeTests : TestWFolderze
     {
         [Fact]

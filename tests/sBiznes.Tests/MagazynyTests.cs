@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 16: dokumenty magazynowe i miejsca składowania partii.</summary>
+    /// <summary>Dokumenty magazynowe i miejsca składowania partii.</summary>
     [Collection("Slowniki w pamieci")]
     public class MagazynyTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 36: karty środków trwałych i wyposażenia, inwentaryzacja majątku, parametry tabelowe operacji, wypożyczeń i protokołów.</summary>
+    /// <summary>Karty środków trwałych i wyposażenia, inwentaryzacja majątku, parametry tabelowe operacji, wypożyczeń i protokołów.</summary>
     public class MajatekTrwalyTests
     {
         static long Karta(ZenriBex.RalberiaSQLConnection baza, string nazwa, int ilosc, DateTime? zakup, dMtwKartaKls klasyfikacja)

@@ -9,7 +9,7 @@ using static sBiznes.Tests.Okno;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 39: przyciski i boczne menu akordeonowe.</summary>
+    /// <summary>Przyciski i boczne menu akordeonowe.</summary>
     [Collection("Okna")]
     public class MenuTests
     {

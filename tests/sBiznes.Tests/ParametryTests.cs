@@ -4,7 +4,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 7: parametry modułów, jednowierszowe tabele Parametry* czytane i zmieniane tekstem SQL.</summary>
+    /// <summary>Parametry modułów, jednowierszowe tabele Parametry* czytane i zmieniane tekstem SQL.</summary>
     public class ParametryTests
     {
         const string TabelaKas = @"CREATE TABLE dbo.ParametryKas (

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 31: plany kont, słowniki kont analitycznych (skorowidze) i konta.</summary>
+    /// <summary>Plany kont, słowniki kont analitycznych (skorowidze) i konta.</summary>
     public class PlanKontTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 38: pojazdy, ich słowniki, ewidencja przebiegu i kosztów, rozliczenia, karty paliwowe.</summary>
+    /// <summary>Pojazdy, ich słowniki, ewidencja przebiegu i kosztów, rozliczenia, karty paliwowe.</summary>
     public class PojazdyTests
     {
         static long Pojazd(ZenriBex.RalberiaSQLConnection baza, long pojazd_id, string numer, short pojemnosc, DateTime? rejestracja, short? olej)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 24: przelewy bankowe i ich typy.</summary>
+    /// <summary>Przelewy bankowe i ich typy.</summary>
     public class PrzelewyTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 4: raporty użytkownika (WdrRap) i dołączone procedury (SysRun).</summary>
+    /// <summary>Raporty użytkownika (WdrRap) i dołączone procedury (SysRun).</summary>
     public class RaportyTests
     {
         short blad = -1;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 11: RODO, czyli cele przetwarzania, zgody i wnioski o usunięcie danych.</summary>
+    /// <summary>RODO, czyli cele przetwarzania, zgody i wnioski o usunięcie danych.</summary>
     public class RodoTests
     {
         short blad = -1;

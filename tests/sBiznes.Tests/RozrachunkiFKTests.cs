@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 34: rozrachunki na kontach, przedziały wiekowania, tabela odsetek ustawowych.</summary>
+    /// <summary>Rozrachunki na kontach, przedziały wiekowania, tabela odsetek ustawowych.</summary>
     public class RozrachunkiFKTests
     {
         [Fact]

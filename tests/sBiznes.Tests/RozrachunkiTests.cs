@@ -8,7 +8,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 25: rozrachunki, płatności, windykacja, noty.</summary>
+    /// <summary>Rozrachunki, płatności, windykacja, noty.</summary>
     public class RozrachunkiTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 1: start i zamknięcie programu, wersja bazy, blokady, kopie i dziennik zdarzeń.</summary>
+    /// <summary>Start i zamknięcie programu, wersja bazy, blokady, kopie i dziennik zdarzeń.</summary>
     public class SesjaTests
     {
         short blad = -1;

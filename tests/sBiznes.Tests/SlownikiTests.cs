@@ -8,7 +8,7 @@ using JmSlownik = SytaVo.SQL.Typy.Jm;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 8: słowniki ogólne zapisywane i czytane przez bazę.</summary>
+    /// <summary>Słowniki ogólne zapisywane i czytane przez bazę.</summary>
     public class SlownikiTests
     {
         [Fact]
@@ -80,7 +80,7 @@ INSERT INTO dbo.Okres (aktywny, rok, kwartal, msc, nazwa, okres_od, okres_do) VA
     }
 
     /// <summary>
-    /// Job 8: słowniki trzymane w statycznych polach procesu (StawkiVAT, Jm). Wszystkie klasy testów, które ich dotykają,
+    /// Słowniki trzymane w statycznych polach procesu (StawkiVAT, Jm). Wszystkie klasy testów, które ich dotykają,
     /// są w kolekcji "Slowniki w pamieci", więc nie biegną równolegle; żaden test nie zależy od tego, co wczytał poprzedni.
     /// </summary>
     [Collection("Slowniki w pamieci")]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 35: definicje sprawozdań finansowych (bilans, RZiS), ich linie i definicje wartości linii.</summary>
+    /// <summary>Definicje sprawozdań finansowych (bilans, RZiS), ich linie i definicje wartości linii.</summary>
     public class SprawozdaniaFinansoweTests
     {
         [Fact]

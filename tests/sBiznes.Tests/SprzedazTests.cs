@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 19: dokumenty sprzedaży i ustawienia kas fiskalnych.</summary>
+    /// <summary>Dokumenty sprzedaży i ustawienia kas fiskalnych.</summary>
     [Collection("Slowniki w pamieci")]
     public class SprzedazTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 14: kartoteka towarów.</summary>
+    /// <summary>Kartoteka towarów.</summary>
     public class TowaryTests
     {
         static long Zapisz(ZenriBex.RalberiaSQLConnection baza, long id, string symbol, string nazwa, decimal cenan, string kodplu, decimal? wymiar_dl, long? gtu_id)

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 2: użytkownicy, grupy, prawa, wiadomości wewnętrzne i ustawienia użytkownika.</summary>
+    /// <summary>Użytkownicy, grupy, prawa, wiadomości wewnętrzne i ustawienia użytkownika.</summary>
     public class UzytkownicyTests
     {
         short blad = -1;

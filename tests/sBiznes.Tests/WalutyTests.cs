@@ -5,7 +5,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 9: waluty.</summary>
+    /// <summary>Waluty.</summary>
     public class WalutyTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 5: wzory wydruków, kolejka e-maili z załącznikami, pliki dołączone do rekordów i notatki.</summary>
+    /// <summary>Wzory wydruków, kolejka e-maili z załącznikami, pliki dołączone do rekordów i notatki.</summary>
     public class WydrukiTests
     {
         short blad = -1;

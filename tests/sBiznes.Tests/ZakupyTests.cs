@@ -6,7 +6,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 20: dokumenty zakupu.</summary>
+    /// <summary>Dokumenty zakupu.</summary>
     [Collection("Slowniki w pamieci")]
     public class ZakupyTests
     {

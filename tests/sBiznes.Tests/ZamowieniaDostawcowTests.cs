@@ -7,7 +7,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 22: zamówienia u dostawców (DokZad) i pozycje zleceń produkcyjnych (DokZlc).</summary>
+    /// <summary>Zamówienia u dostawców (DokZad) i pozycje zleceń produkcyjnych (DokZlc).</summary>
     public class ZamowieniaDostawcowTests
     {
         [Fact]

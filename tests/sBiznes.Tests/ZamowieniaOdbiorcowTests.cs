@@ -9,7 +9,7 @@ using Xunit;
 
 namespace sBiznes.Tests
 {
-    /// <summary>Job 21: zamówienia odbiorców, wyceny, etapy.</summary>
+    /// <summary>Zamówienia odbiorców, wyceny, etapy.</summary>
     public class ZamowieniaOdbiorcowTests
     {
         [Fact]
