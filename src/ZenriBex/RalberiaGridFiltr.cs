@@ -2347,24 +2347,24 @@ namespace ZenriBex
         #endregion
         public static string ComputeFilter(params RalberiaGridFiltr[] filtr)
         {
-            string stro = "";
+            string wynik = "";
 
-            foreach (RalberiaGridFiltr miktu in filtr)
+            foreach (RalberiaGridFiltr pole in filtr)
             {
 
-                if (!string.IsNullOrEmpty(miktu.Filter))
+                if (!string.IsNullOrEmpty(pole.Filter))
                 {
-                    stro += " AND " + miktu.Filter;
+                    wynik += " AND " + pole.Filter;
                 }
 
             }
 
-            if (!string.IsNullOrEmpty(stro))
+            if (!string.IsNullOrEmpty(wynik))
             {
-                stro = stro.Remove(0, 4);
+                wynik = wynik.Remove(0, 4);
             }
 
-            return stro;
+            return wynik;
 
         }
     }

@@ -211,16 +211,16 @@ namespace ZenriBex
 
         void manager_ListChanged(object sender, ListChangedEventArgs e)
         {
-            IList oly = null;
+            IList lista = null;
             if (sender is IList)
             {
-                oly = sender as IList;
+                lista = sender as IList;
             }
-            if ((oly == null) && (sender is CurrencyManager))
+            if ((lista == null) && (sender is CurrencyManager))
             {
-                oly = (sender as CurrencyManager).List;
+                lista = (sender as CurrencyManager).List;
             }
-            if (oly == null)
+            if (lista == null)
             {
                 return;
             }
@@ -234,7 +234,7 @@ namespace ZenriBex
                 else
                 {
                     TreeNode tn2 = null;
-                    while ((tn2 = FindNodeNotInList(Nodes, oly)) != null)
+                    while ((tn2 = FindNodeNotInList(Nodes, lista)) != null)
                     {
                         Nodes.Remove(tn2);
                     }
@@ -267,7 +267,7 @@ namespace ZenriBex
             }
             else if (e.ListChangedType == ListChangedType.ItemAdded)
             {
-                AddNode(oly[e.NewIndex]);
+                AddNode(lista[e.NewIndex]);
             }
         }
 

@@ -193,7 +193,7 @@ namespace ZenriBex
 
         #region OPERACJE
         
-        string kk = "";
+        string ostatniKlawisz = "";
         private TransparentLabel readOnlyLabel;
 
         public RalberiaTreeViewCombo() : base()
@@ -231,12 +231,12 @@ namespace ZenriBex
 
         void treeView_KeyDown(object sender, KeyEventArgs e)
         {
-            kk = e.KeyCode.ToString();
+            ostatniKlawisz = e.KeyCode.ToString();
             if (readonl)
             {
                 e.Handled = true;
             }
-            if (kk == "Return" && TreeView.SelectedNode != null)
+            if (ostatniKlawisz == "Return" && TreeView.SelectedNode != null)
             {
                 TreeViewEventArgs etv = new TreeViewEventArgs(TreeView.SelectedNode, TreeViewAction.ByKeyboard);
                 treeView_AfterSelect(sender, etv);
@@ -252,16 +252,15 @@ namespace ZenriBex
             {
                 if (readOnlyLabel == null)
                     readOnlyLabel = new TransparentLabel();
-                TransparentLabel lb = readOnlyLabel;
                 Point p = this.Location;
                 p.X = p.X + (this.Width - 17);
-                lb.Location = p;
+                readOnlyLabel.Location = p;
 
                 Size s = new Size(this.Size.Width - (this.Size.Width - 17), this.Height);
-                lb.Size = s;
+                readOnlyLabel.Size = s;
 
-                if (!this.Parent.Controls.Contains(lb))
-                    this.Parent.Controls.Add(lb);
+                if (!this.Parent.Controls.Contains(readOnlyLabel))
+                    this.Parent.Controls.Add(readOnlyLabel);
                 this.SendToBack();
             }
             else
@@ -446,7 +445,7 @@ namespace ZenriBex
         void treeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             if ((e.Action == TreeViewAction.ByKeyboard) || (e.Action == TreeViewAction.ByMouse))
-                if (kk != "Down" && kk != "Up")
+                if (ostatniKlawisz != "Down" && ostatniKlawisz != "Up")
                 {
                     this.SelectedItem = e.Node.Tag;
                     this.DroppedDown = false;

@@ -418,13 +418,12 @@ namespace ZenriBex
             {
                 if (readOnlyLabel == null)
                     readOnlyLabel = new TransparentLabel();
-                TransparentLabel tl = readOnlyLabel;
                 Point _p = this.Location; _p.X = _p.X + (this.Width - 17);
-                tl.Location = _p;
+                readOnlyLabel.Location = _p;
                 Size _s = new Size(this.Size.Width - (this.Size.Width - 17), this.Height);
-                tl.Size = _s;
-                if (!this.Parent.Controls.Contains(tl))
-                    this.Parent.Controls.Add(tl);
+                readOnlyLabel.Size = _s;
+                if (!this.Parent.Controls.Contains(readOnlyLabel))
+                    this.Parent.Controls.Add(readOnlyLabel);
                 this.SendToBack();
             }
             else
