@@ -149,7 +149,7 @@ WHERE dekvat_id = @dekvat_id";
                 cmd.Parameters.AddWithValue("@P061", P061);
                 cmd.Parameters.AddWithValue("@P062", P062);
                 cmd.Parameters.AddWithValue("@P063", P063);
-                if (P064 != null) cmd.Parameters.AddWithValue("@P064", (object)P064 ?? DBNull.Value); else cmd.Parameters.AddWithValue("@P064", DBNull.Value);
+                if (P064 != null) cmd.Parameters.AddWithValue("@P064", P064); else cmd.Parameters.AddWithValue("@P064", DBNull.Value);
                 cmd.Parameters.AddWithValue("@P065", (object)P065 ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@P066", (object)P066 ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@P068", (object)P068 ?? DBNull.Value);

@@ -304,7 +304,7 @@ WHERE dekvat_id = @dekvat_id";
 				cmd.Parameters.AddWithValue("@P065", P065);
 				cmd.Parameters.AddWithValue("@P066", P066);
 				if (P067 != null)
-					cmd.Parameters.AddWithValue("@P067", (object)P067 ?? DBNull.Value);
+					cmd.Parameters.AddWithValue("@P067", P067);
 				else
 					cmd.Parameters.AddWithValue("@P067", DBNull.Value);
 				cmd.Parameters.AddWithValue("@P068", (object)P068 ?? DBNull.Value);
