@@ -50,9 +50,17 @@ namespace sBiznes.Tests
                 string info = null, tekst = "";
                 // Money ma cztery miejsca po przecinku: kwota, którą baza oddaje, jest zaokrąglona.
                 decimal inne = 0m, podatek_msc = 1.23456m, podatek_odl = 1.23456m;
-                KsiPod.pKsiPod(baza, null, 0, false, 4, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne,
+                long podatek = 0;
+                KsiPod.pKsiPod(baza, null, ref podatek, false, 4, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne,
                     ref inne, ref inne, ref inne, ref inne, ref inne, ref podatek_msc, ref podatek_odl, ref tekst, ref inne, ref tekst, ref tekst, 7, 12m, ref blad, ref info);
                 Assert.Equal(new[] { 1.2346m, 1.2346m }, new[] { podatek_msc, podatek_odl });
+
+                // Zapis nowej zaliczki: wołający dostaje identyfikator nadany przez bazę.
+                long nowy = 0;
+                KsiPod.pKsiPod(baza, null, ref nowy, true, 5, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne, ref inne,
+                    ref inne, ref inne, ref inne, ref inne, ref inne, ref podatek_msc, ref podatek_odl, ref tekst, ref inne, ref tekst, ref tekst, 7, 12m, ref blad, ref info);
+                Assert.Equal(0, blad);
+                Assert.NotEqual(0, nowy);
             }
         }
 

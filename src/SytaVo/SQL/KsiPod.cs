@@ -11,7 +11,7 @@ namespace SytaVo.SQL
 	{
         public static void pKsiPod(ZenriBex.RalberiaSQLConnection connection,
             System.Data.SqlClient.SqlTransaction transakcja,
-            long podatek_id, 
+            ref long podatek_id, 
             bool czy_zapis, 
             long okres_id, 
             ref decimal przychod,
