@@ -137,6 +137,13 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             p.Czy_cena_brutto = false;
             Assert.Equal(10.00m, p.Cena);
             Assert.Equal(new[] { 9.00m, 11.07m }, new[] { p.Cenan, p.Cenab });
+
+            // Przy pełnym rabacie cena przed rabatem przechodzi między netto a brutto przez stawkę VAT.
+            p.Rabat = 100;
+            p.Czy_cena_brutto = true;
+            Assert.Equal(new[] { 12.30m, 0m }, new[] { p.Cena, p.Cenab });
+            p.Czy_cena_brutto = false;
+            Assert.Equal(10.00m, p.Cena);
         }
 
         [Fact]
@@ -155,6 +162,13 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             p.Czy_cena_brutto = true;
             p.Cenab = 16.2m;
             Assert.Equal(new[] { 21.60m, 25m, 16.2m, 15m }, new[] { p.Cena, p.Rabat, p.Cenab, p.Cenan });
+
+            // Cena po rabacie drugiego rodzaju (netto przy cenie brutto i odwrotnie) też zostaje taka, jak wpisana.
+            p.Cenan = 13.5m;
+            Assert.Equal(new[] { 32.5m, 14.58m, 13.5m }, new[] { p.Rabat, p.Cenab, p.Cenan });
+            p.Czy_cena_brutto = false;
+            p.Cenab = 16.2m;
+            Assert.Equal(new[] { 20.00m, 25m, 15m, 16.2m }, new[] { p.Cena, p.Rabat, p.Cenan, p.Cenab });
         }
 
         [Fact]
@@ -171,11 +185,15 @@ INSERT INTO dbo.Vat (vat_id, kod, nazwa, procent, kod_df, konto) VALUES (4, '0',
             Assert.Equal(36.00m, p.Cenab);
             p.Czy_wartosc = false;
             Assert.Equal(new[] { 99.99m, 8.00m, 107.99m }, new[] { p.Netto, p.Vat, p.Brutto });
+            p.Brutto = 216m;
+            Assert.Equal(new[] { 200m, 16.00m, 216m }, new[] { p.Netto, p.Vat, p.Brutto });
 
             var b = new DDokPoz.Poz { Vat_prc = 23m, Czy_cena_brutto = true, Ilosc = 3 };
             b.Brutto = 100m;
             Assert.Equal(new[] { 33.33m, 33.33m, 27.10m }, new[] { b.Cena, b.Cenab, b.Cenan });
             Assert.Equal(new[] { 81.30m, 18.70m, 100m }, new[] { b.Netto, b.Vat, b.Brutto });
+            b.Netto = 200m;
+            Assert.Equal(new[] { 200m, 46.00m, 246.00m }, new[] { b.Netto, b.Vat, b.Brutto });
 
             var bezIlosci = new DDokPoz.Poz { Vat_id = 2 };
             bezIlosci.Netto = 50m;

@@ -706,7 +706,9 @@ namespace SytaVo.SQL.Typy
 					if (_czy_cena_brutto != value)
 					{
 						_czy_cena_brutto = value;
-						if (_czy_cena_brutto)
+						if (_rabat == 100)
+							_cena = Decimal.Round(_czy_cena_brutto ? _cena * (1 + (_vat_prc / 100)) : _cena / (1 + (_vat_prc / 100)), 2, MidpointRounding.AwayFromZero);
+						else if (_czy_cena_brutto)
 							_cena = Decimal.Round(_cenab / (1 - (_rabat / 100)), 2, MidpointRounding.AwayFromZero);
 						else
 							_cena = Decimal.Round(_cenan / (1 - (_rabat / 100)), 2, MidpointRounding.AwayFromZero);
@@ -819,6 +821,8 @@ namespace SytaVo.SQL.Typy
 			{
 				if (Czy_cena_brutto)
 				{
+					if (sender == "Cenan")
+						_cenab = Decimal.Round(_cenan * (1 + (_vat_prc / 100)), 2, MidpointRounding.AwayFromZero);
 					if (_cena != 0)
 						_rabat = Decimal.Round((1 - (_cenab / _cena)) * 100, Poz.RABAT_DECIMAL_PLACES, MidpointRounding.AwayFromZero);
 					else
@@ -826,6 +830,8 @@ namespace SytaVo.SQL.Typy
 				}
 				else
 				{
+					if (sender == "Cenab")
+						_cenan = Decimal.Round(_cenab / (1 + (_vat_prc / 100)), 2, MidpointRounding.AwayFromZero);
 					if (_cena != 0)
 						_rabat = Decimal.Round((1 - (_cenan / _cena)) * 100, Poz.RABAT_DECIMAL_PLACES, MidpointRounding.AwayFromZero);
 					else
@@ -912,6 +918,8 @@ namespace SytaVo.SQL.Typy
 				_rabat = 0;
 				if (_czy_cena_brutto)
 				{
+					if (sender == "Netto")
+						_brutto = _netto + Decimal.Round(_netto * (_vat_prc / 100), 2, MidpointRounding.AwayFromZero);
 					if (_ilosc != 0)
 						_cena = Decimal.Round(_brutto / _ilosc, 2, MidpointRounding.AwayFromZero);
 					else
@@ -924,6 +932,8 @@ namespace SytaVo.SQL.Typy
 				}
 				else
 				{
+					if (sender == "Brutto")
+						_netto = _brutto - Decimal.Round(_brutto / (1 + (_vat_prc / 100)) * (_vat_prc / 100), 2, MidpointRounding.AwayFromZero);
 					if (_ilosc != 0)
 						_cena = Decimal.Round(_netto / _ilosc, 2, MidpointRounding.AwayFromZero);
 					else
