@@ -373,6 +373,7 @@ namespace ZenriBex
             dropDown.Height = this.DropDownHeight;
 
             //Build columns
+            treeView.Columns.Clear();
             int i = 0;
             foreach (DataColumn _column in _datasource.Columns)
             {
@@ -398,6 +399,9 @@ namespace ZenriBex
                 }
             }
 
+            if (columnList != null)
+                treeView.Columns.AddRange(columnList.ToArray());
+
             //Now build the tree
             treeView.DataSource = _datasource;
 
@@ -409,6 +413,7 @@ namespace ZenriBex
             treeView.Height = treeViewHost.Height; //Potrzebne dla przewijania
             this.MouseEnter += new EventHandler(TreeGridViewCombo_MouseEnter);
             this.KeyPress += new KeyPressEventHandler(TreeGridViewCombo_KeyPress);
+            dropDown.Items.Clear();
             dropDown.Items.Add(treeViewHost);
         }
 

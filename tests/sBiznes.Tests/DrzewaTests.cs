@@ -171,13 +171,17 @@ namespace sBiznes.Tests
                 TreeGridViewCombo combo = new TreeGridViewCombo { DisplayMember = "Nazwa", ValueMember = "Id", ValueParentMember = "Rodzic", AktywnyMember = "Aktywny", Width = 200, SzerokoscDrzewka = 150 };
                 forma.Controls.Add(combo);
                 combo.DataSource = tabela;
+                // Ponowne wczytanie danych buduje kolumny od nowa, nie dokłada ich.
+                combo.DataSource = tabela;
                 TreeGridView siatka = combo.WyciagTreeGridView;
+                Assert.Equal(4, siatka.Columns.Count);
                 Assert.Equal(150, siatka.Columns[0].Width);
 
                 combo.SelectedValue = 3;
                 Assert.Equal("Warszawa", combo.Text);
                 RozwinJakWindows(combo);
                 Assert.True(siatka.Parent.Visible);
+                Assert.Single(((ToolStripDropDown)siatka.Parent).Items);
 
                 Kliknij(siatka, siatka.GetCellDisplayRectangle(0, 3, false));
                 Assert.Equal(3, combo.SelectedValue);
